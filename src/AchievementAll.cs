@@ -1,0 +1,10 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+
+[System.Serializable]
+public class AchievementAll : ScriptableObject {
+
+    [SerializeField]
+    public List<AchievementGrounp> achievement;
+}

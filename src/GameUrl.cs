@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GameUrl
+{
+	public string name;
+    public string url;
+    public Sprite sprite;
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+[System.Serializable]
+public class ItemGrounp : ScriptableObject {
+
+    [SerializeField]
+    public ItemData[] itemGrounp;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+
+[System.Serializable]
+public class LevelIconGrounp : ScriptableObject {
+
+    [SerializeField]
+    public List<Sprite> levelIconGrounp;
+}

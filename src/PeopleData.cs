@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PeopleData {
+    public string name;
+    public Sprite sprite;
+}

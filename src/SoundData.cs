@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class SoundData {
+    [SerializeField]
+    public SoundType soundType;
+    //声效
+    public AudioClip audioClip;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+
+public class TipDataGrounp : ScriptableObject {
+
+    public TipData[] tipDatas;
+}
