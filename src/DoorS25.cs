@@ -29,7 +29,7 @@ public class DoorS25 : BaseProp
                 StartDelety(2, ()=>{
                     Singleton<UIGameManager>.Instance.GameCompelete();
                 });
-            }, showImage:true);
+            }, isHide:true);
         });
     }
 }

@@ -14,7 +14,7 @@ public class MergeProp : Prop
     public List<int> idGrounp = new List<int>();
     public override void OnPointerClick(PointerEventData eventData)
     {
-        if (propType == PropType.Item)
+        if (propType == PropType.PICK)
         {
             if (!Singleton<UIGameManager>.Instance.isGameStart)
             {
