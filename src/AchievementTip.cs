@@ -18,6 +18,7 @@ public class AchievementTip : MonoBehaviour
     }
     public void ChangeText(int id)
     {
+        text.text = AchievementManager.Instance.GetAchievementName(id);
     }
 
     void ShowVedio()

@@ -144,7 +144,7 @@ public class ChoicePanel : MonoBehaviour
     public void OnStartAni()
     {
         SoundManager.Instance.PlayEffect(SoundType.playButton);
-        PlayerPrefs.SetInt("QBCurrentLevel",0);
+        PlayerPrefs.SetInt("QBCurrentLevel",1);
         PlayerPrefs.SetInt("StartAni",1);
         UnityEngine.SceneManagement.SceneManager.LoadScene("EscapeClass");
     }

@@ -70,8 +70,9 @@ public class UIGameManager : Singleton1<UIGameManager> {
         }
         isGameStart = true;
         currentLevel = PlayerPrefs.GetInt ("QBCurrentLevel", 1);
-        if (!PlayerPrefs.HasKey ("First")) {
-            loadPanel.SetActive (true);
+        if (!PlayerPrefs.HasKey ("First") || PlayerPrefs.HasKey ("StartAni")) {
+            PlayerPrefs.DeleteKey ("StartAni");
+            first.SetActive (true);
         } else {
             loadPanel.SetActive (true);
         }
@@ -245,7 +246,8 @@ public class UIGameManager : Singleton1<UIGameManager> {
             Singleton1<SoundManager>.Instance.PlayEffect (SoundType.playButton);
         }
         if (currentLevel + 1 > 24) {
-            OnBackBtn ();
+            PlayerPrefs.SetInt ("isOver", 1);
+            over.SetActive (true);
             return;
         }
 
@@ -267,6 +269,7 @@ public class UIGameManager : Singleton1<UIGameManager> {
             }
             PlayerPrefs.SetInt ("QBComplete" + currentLevel, 0);
         }
+        success.GetSuccess (achievemtnName1);
         StartCoroutine (Delety (SuccessPanel));
     }
 
@@ -392,7 +395,7 @@ public class UIGameManager : Singleton1<UIGameManager> {
         if (Singleton1<SoundManager>.Instance != null) {
             Singleton1<SoundManager>.Instance.PlayEffect (SoundType.playButton);
         }
-        Singleton1<UIGameManager>.Instance.OnShare ();
+        Singleton1<GameManager>.Instance.Share ();
     }
 
     public void HidePlayer () {

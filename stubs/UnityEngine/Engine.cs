@@ -74,7 +74,7 @@ namespace UnityEngine
             lock (posted)
                 while (posted.Count > 0) Safe(posted.Dequeue());
             foreach (var mb in Behaviours().Where(b => !b.started).ToList())
-                if (mb.isActiveAndEnabled && !mb.started) { mb.started = true; Call(mb, "Start"); }
+                if (mb.isActiveAndEnabled && !mb.started && !Destroying(mb.gameObject)) { mb.started = true; Call(mb, "Start"); }
             foreach (var mb in Behaviours().Where(b => b.started).ToList())
                 if (mb.isActiveAndEnabled) Call(mb, "Update");
             StepRoutines();
@@ -89,6 +89,27 @@ namespace UnityEngine
             Input.Clear();
         }
 
+        static bool Destroying(GameObject go)
+        {
+            for (Transform t = go.transform; t != null; t = t.parent)
+                if (destroyQueue.Contains(t.gameObject)) return true;
+            return false;
+        }
+
+        // As the engine deserializes a script, its serialized arrays, lists and strings are never null.
+        internal static void InitFields(Component c)
+        {
+            if (c.GetType().Assembly == typeof(Engine).Assembly) return;
+            for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.GetValue(c) != null || f.IsInitOnly || !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                    else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+                    else if (f.FieldType == typeof(string)) f.SetValue(c, "");
+                }
+        }
+
         // Work handed to the main thread from other threads; it runs at the start of the next frame.
         internal static void Post(Action action) { lock (posted) posted.Enqueue(action); }
 
@@ -97,6 +118,9 @@ namespace UnityEngine
             lock (Reports) Reports.Add(line);
             Reported?.Invoke(line);
         }
+
+        // The scenes' root objects, for the host to look at.
+        public static IEnumerable<GameObject> Roots() { return SceneObjects().Where(g => g.transform.parent == null); }
 
         internal static IEnumerable<GameObject> SceneObjects() { return objects.Where(g => g.InScene).ToList(); }
         static IEnumerable<MonoBehaviour> Behaviours() { return SceneObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()); }

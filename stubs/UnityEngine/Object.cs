@@ -121,6 +121,7 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component, new()
         {
             var c = new T();
+            Engine.InitFields(c);
             Attach(c);
             if (c is MonoBehaviour mb && activeInHierarchy && InScene) Engine.Wake(mb);
             return c;
