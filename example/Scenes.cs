@@ -146,6 +146,9 @@ public static class Scenes
         config.gang2 = Pic("Gang2", Btn("EffectBtn", configGo, config.OnEffectBtn).gameObject, false);
         config.playWayPanel = Pic("PlayWayPanel", configGo, false);
         Btn("CloseBtn", config.playWayPanel, config.playWayPanel.AddComponent<PlayWayPanel>().Close);
+        var help = Obj("Text", config.playWayPanel);
+        help.AddComponent<Text>();
+        help.AddComponent<LocalizationText>().key = "游戏介绍";
         Btn("HelpBtn", configGo, config.OnPlayWay);
         Btn("PlayWayBtn", configGo, config.OnPlayWayBtn);
         Btn("CommentBtn", configGo, config.OnComment);
