@@ -413,7 +413,7 @@ public static class Scenes
         scene.gameObjects = new[]
         {
             door, hero, Pic("MenBa", scene.bg), Pic("MenBa2", scene.bg, false), Pic("DoorOpen", scene.bg, false), Pic("YinYing1", scene.bg),
-            Pic("YinYing4", scene.bg, false), Pic("XiaoHuangBack2", scene.bg, false), Pickable("Rope", scene.bg, 151), Pickable("Stick", scene.bg, 152),
+            Pic("YinYing4", scene.bg, false), Pic("XiaoHuangBack2", scene.bg, false), Pickable("Rope", scene.bg, 124), Pickable("Stick", scene.bg, 125),
         };
     }
 
