@@ -225,6 +225,7 @@ public class PlayTests
         Assert.True(Game.Active("Failed/IsNew"));
         Assert.Equal(1, PlayerPrefs.GetInt("不听劝告"));
         Assert.Equal("GameOver", SoundManager.Instance.bgm.clip.name);
+        Assert.Equal(1, AdmobInterface.instance.AdOnFial);
         var before = UIGameManager.Instance;
         Game.Click("ResetBtn");
         Engine.Run(2.5f);
