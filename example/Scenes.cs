@@ -217,26 +217,40 @@ public static class Scenes
         panel.AchievementNum = Label("AchievementNum", panelGo);
         panel.lastBtn = Btn("LastBtn", panelGo, panel.OnLast).gameObject;
         panel.nextBtn = Btn("NextBtn", panelGo, panel.OnNext).gameObject;
-        foreach (var page in new[] { "Content1", "Content2" })
+        var pages = Pages(panelGo, page => page.AddComponent<AchievementContent>().achevementIcons = Enumerable.Range(1, 12).Select(n =>
         {
-            var pageGo = Obj(page, panelGo);
-            pageGo.AddComponent<AchievementContent>().achevementIcons = Enumerable.Range(1, 12).Select(n =>
-            {
-                var go = Pic("Achievement" + n, pageGo);
-                var icon = go.AddComponent<AchevementIcon>();
-                go.AddComponent<Button>().onClick.AddListener(icon.OnClick);
-                icon.image = go.GetComponent<Image>();
-                icon.question = Pic("Question", go);
-                icon.achievementPanel = panel;
-                icon.panel1 = big;
-                icon.panel2 = tipGo;
-                return icon;
-            }).ToArray();
-        }
-        panel.content1 = panelGo.transform.Find("Content1");
-        panel.content2 = panelGo.transform.Find("Content2");
+            var icon = Icon("Achievement" + n, page).AddComponent<AchevementIcon>();
+            icon.GetComponent<Button>().onClick.AddListener(icon.OnClick);
+            icon.image = icon.GetComponent<Image>();
+            icon.question = icon.transform.Find("Question").gameObject;
+            icon.achievementPanel = panel;
+            icon.panel1 = big;
+            icon.panel2 = tipGo;
+            return icon;
+        }).ToArray());
+        panel.content1 = pages[0];
+        panel.content2 = pages[1];
         Btn("CloseBtn", panelGo, () => start.ClosePanel(panelGo));
         return panelGo;
+    }
+
+    // The two pages a gallery slides between, each filled by fill.
+    static Transform[] Pages(GameObject panel, System.Action<GameObject> fill)
+    {
+        return new[] { "Content1", "Content2" }.Select(name =>
+        {
+            var page = Obj(name, panel);
+            fill(page);
+            return page.transform;
+        }).ToArray();
+    }
+
+    // A gallery slot: a button with its question mark.
+    static GameObject Icon(string name, GameObject page)
+    {
+        var go = Btn(name, page, null).gameObject;
+        Pic("Question", go);
+        return go;
     }
 
     static GameObject ItemPanel(GameObject canvas, StartGame start)
@@ -248,22 +262,17 @@ public static class Scenes
         panel.ItemNum = Label("ItemNum", panelGo);
         panel.lastBtn = Btn("LastBtn", panelGo, panel.OnLast).gameObject;
         panel.nextBtn = Btn("NextBtn", panelGo, panel.OnNext).gameObject;
-        foreach (var page in new[] { "Content1", "Content2" })
+        var pages = Pages(panelGo, page => page.AddComponent<ItemContent>().achevementIcons = Enumerable.Range(1, 12).Select(n =>
         {
-            var pageGo = Obj(page, panelGo);
-            pageGo.AddComponent<ItemContent>().achevementIcons = Enumerable.Range(1, 12).Select(n =>
-            {
-                var go = Pic("Item" + n, pageGo);
-                var icon = go.AddComponent<ItemIcon>();
-                go.AddComponent<Button>().onClick.AddListener(icon.Show);
-                icon.image = go.GetComponent<Image>();
-                icon.question = Pic("Question", go);
-                icon.itemPanel = panel;
-                return icon;
-            }).ToArray();
-        }
-        panel.content1 = panelGo.transform.Find("Content1");
-        panel.content2 = panelGo.transform.Find("Content2");
+            var icon = Icon("Item" + n, page).AddComponent<ItemIcon>();
+            icon.GetComponent<Button>().onClick.AddListener(icon.Show);
+            icon.image = icon.GetComponent<Image>();
+            icon.question = icon.transform.Find("Question").gameObject;
+            icon.itemPanel = panel;
+            return icon;
+        }).ToArray());
+        panel.content1 = pages[0];
+        panel.content2 = pages[1];
         Btn("CloseBtn", panelGo, () => start.ClosePanel(panelGo));
         return panelGo;
     }
@@ -276,13 +285,9 @@ public static class Scenes
         panel.ItemNum = Label("PeopleNum", panelGo);
         panel.lastBtn = Btn("LastBtn", panelGo, panel.OnLast).gameObject;
         panel.nextBtn = Btn("NextBtn", panelGo, panel.OnNext).gameObject;
-        foreach (var page in new[] { "Content1", "Content2" })
-        {
-            var pageGo = Pic(page, panelGo);
-            pageGo.AddComponent<PeopleIcon>().image = pageGo.GetComponent<Image>();
-        }
-        panel.content1 = panelGo.transform.Find("Content1");
-        panel.content2 = panelGo.transform.Find("Content2");
+        var pages = Pages(panelGo, page => page.AddComponent<PeopleIcon>().image = page.AddComponent<Image>());
+        panel.content1 = pages[0];
+        panel.content2 = pages[1];
         for (int i = 1; i <= 5; i++)
         {
             int group = i;
