@@ -209,7 +209,7 @@ public class XiaoBai : BaseProp
                 StartDelety(0.5f, ()=>{
                     FadeClose(GetObj("XiaoHuangBack3"), ()=>{
                         GameCompelete();
-                    }, isHide: true);
+                    }, isHide:true);
                 });
             });
         });
