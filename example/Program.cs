@@ -41,12 +41,14 @@ public static class Program
         {
             case "click":
                 var target = Find(words[1]);
-                Console.WriteLine(target != null && Pointer.Click(target) ? "clicked " + Path(target) : "nothing to click at " + words[1]);
+                string path = target != null ? Path(target) : null;
+                Console.WriteLine(target != null && Pointer.Click(target) ? "clicked " + path : "nothing to click at " + words[1]);
                 Engine.Run(0.1f);
                 break;
             case "drag":
                 GameObject from = Find(words[1]), to = Find(words[2]);
-                Console.WriteLine(from != null && to != null && Pointer.Drag(from, to) ? "dragged " + Path(from) + " to " + Path(to) : "nothing to drag");
+                string paths = from != null && to != null ? Path(from) + " to " + Path(to) : null;
+                Console.WriteLine(paths != null && Pointer.Drag(from, to) ? "dragged " + paths : "nothing to drag");
                 Engine.Run(0.1f);
                 break;
             case "key":
