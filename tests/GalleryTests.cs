@@ -87,6 +87,9 @@ public class GalleryTests
         Assert.False(Game.Active("AchievementPanel/NextBtn"));
         Assert.True(Game.Active("AchievementPanel/Content1/Achievement5"));
         Assert.False(Game.Active("AchievementPanel/Content1/Achievement6"));
+        Game.Click("AchievementPanel/LastBtn");
+        Assert.Equal("3/4", Game.Text("AchievementPanel/PageText"));
+        Assert.True(Game.Active("AchievementPanel/NextBtn") && Game.Active("AchievementPanel/Content1/Achievement6"));
         Assert.Equal(1, PlayerPrefs.GetInt("GetAchievementNum"));
     }
 
@@ -106,6 +109,9 @@ public class GalleryTests
         for (int i = 0; i < 5; i++) Game.Click("ItemPanel/NextBtn");
         Assert.Equal("6/6", Game.Text("ItemPanel/PageText"));
         Assert.True(Game.Active("ItemPanel/Content1/Item1") && !Game.Active("ItemPanel/Content1/Item2"));
+        Game.Click("ItemPanel/LastBtn");
+        Assert.Equal("5/6", Game.Text("ItemPanel/PageText"));
+        Assert.True(Game.Active("ItemPanel/NextBtn") && Game.Active("ItemPanel/Content1/Item2"));
     }
 
     [Fact]
@@ -123,6 +129,9 @@ public class GalleryTests
         Assert.Equal("2/2", Game.Text("PeoplePanel/PageText"));
         Assert.False(Game.Active("PeoplePanel/NextBtn"));
         Assert.Equal(Color.black, Game.Find("PeoplePanel/Content2").GetComponent<Image>().color);
+        Game.Click("PeoplePanel/LastBtn");
+        Assert.Equal("1/2", Game.Text("PeoplePanel/PageText"));
+        Assert.True(Game.Active("PeoplePanel/NextBtn") && !Game.Active("PeoplePanel/LastBtn"));
         Game.Click("Group5");
         Assert.Equal("0/2", Game.Text("PeopleNum"));
         Assert.Equal("NPC1", Game.Sprite("PeoplePanel/Content1"));

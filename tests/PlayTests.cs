@@ -116,6 +116,14 @@ public class PlayTests
         Game.Drag("Grid1", "Door");
         Assert.True(ItemPack.Instance.itemGrids[0].isEmpty);
         Assert.True(Game.Active("MenBa2") && !Game.Active("MenBa"));
+        var made = Room(1, "Box", "Lid-");
+        var drop = made[0].AddComponent<SimpleDrag>();
+        drop.id = 101;
+        drop.showItem = new[] { made[1] };
+        ItemPack.Instance.PutIn(new Prop { id = 101 }, false);
+        Game.Drag("Grid1", "Box");
+        Assert.True(made[1].activeSelf);
+        Assert.True(ItemPack.Instance.itemGrids[0].isEmpty);
     }
 
     [Fact]
