@@ -137,7 +137,6 @@ namespace UnityEngine
             {
                 loading.Remove(op);
                 Load(op.sceneName, op.mode);
-                op.isDone = true;
             }
         }
 
@@ -268,9 +267,8 @@ namespace UnityEngine
 
         internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
-            var c = new Coroutine { owner = owner, methodName = methodName };
+            var c = new Coroutine { owner = owner, methodName = methodName, routine = routine };
             if (routine == null || !owner.isActiveAndEnabled) return c;
-            c.stack.Push(routine);
             routines.Add(c);
             Advance(c);
             return c;
@@ -278,45 +276,28 @@ namespace UnityEngine
 
         internal static void StopRoutines(MonoBehaviour owner, Func<Coroutine, bool> match)
         {
-            foreach (var c in routines.Where(r => r.owner == (object)owner && match(r)).ToList())
-            {
-                c.done = true;
-                routines.Remove(c);
-            }
+            routines.RemoveAll(r => r.owner == (object)owner && match(r));
         }
 
         static void StepRoutines()
         {
             foreach (var c in routines.ToList())
             {
-                if (c.done) continue;
+                if (!routines.Contains(c)) continue;
                 if (!c.owner) { routines.Remove(c); continue; }
-                if (c.waiting is Coroutine inner && !inner.done) continue;
-                if (c.waiting is AsyncOperation op && !op.isDone) continue;
-                if (Time.time < c.resumeAt) continue;
-                Advance(c);
+                if (Time.time >= c.resumeAt && c.frame != frameCount) Advance(c);
             }
         }
 
+        // Runs a coroutine to its next yield: null or a number waits one frame, WaitForSeconds game time.
         static void Advance(Coroutine c)
         {
-            c.waiting = null;
-            c.resumeAt = 0;
-            while (c.stack.Count > 0 && !c.done)
-            {
-                IEnumerator top = c.stack.Peek();
-                bool more;
-                try { more = top.MoveNext(); }
-                catch (Exception e) { LogError(e); more = false; c.stack.Clear(); }
-                if (!more) { c.stack.TryPop(out _); continue; }
-                object y = top.Current;
-                if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
-                if (y is WaitForSeconds w) c.resumeAt = Time.time + w.seconds;
-                c.waiting = y;
-                return;
-            }
-            c.done = true;
-            routines.Remove(c);
+            bool more;
+            c.frame = frameCount;
+            try { more = c.routine.MoveNext(); }
+            catch (Exception e) { LogError(e); more = false; }
+            if (!more) { routines.Remove(c); return; }
+            c.resumeAt = c.routine.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
         }
 
         internal static void AddTimer(MonoBehaviour owner, string method, float delay)

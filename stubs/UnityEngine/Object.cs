@@ -106,7 +106,6 @@ namespace UnityEngine
         public bool CompareTag(string value) { return tag == value; }
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
-        public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
         public T GetComponentInParent<T>()
         {
@@ -193,7 +192,6 @@ namespace UnityEngine
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
         public bool CompareTag(string value) { return owner.CompareTag(value); }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
         public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
         public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
@@ -209,8 +207,6 @@ namespace UnityEngine
 
         public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         // World positions add up the parents' local positions; scale and rotation are not applied.
@@ -247,7 +243,6 @@ namespace UnityEngine
         {
             rotation = Quaternion.Euler(rotation.eulerAngles + new Vector3(x, y, z));
         }
-        public void Rotate(Vector3 eulers) { Rotate(eulers.x, eulers.y, eulers.z); }
     }
 
     public class RectTransform : Transform
@@ -302,8 +297,6 @@ namespace UnityEngine
             return Engine.StartRoutine(this, routine, methodName);
         }
         public void StopCoroutine(string methodName) { Engine.StopRoutines(this, r => r.methodName == methodName); }
-        public void StopCoroutine(Coroutine routine) { Engine.StopRoutines(this, r => r == routine); }
-        public void StopAllCoroutines() { Engine.StopRoutines(this, r => true); }
 
         public void Invoke(string methodName, float time) { Engine.AddTimer(this, methodName, time); }
 
@@ -321,10 +314,9 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal string methodName;
-        internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal object waiting;
+        internal IEnumerator routine;
         internal float resumeAt;
-        internal bool done;
+        internal int frame;
     }
 
     public sealed class WaitForSeconds : YieldInstruction

@@ -37,7 +37,7 @@ namespace UnityEngine
         public static int height { get; set; } = 1920;
     }
 
-    public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English, Japanese, Korean, French, Unknown }
+    public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English, Japanese, Korean }
 
     public static class Application
     {
@@ -68,8 +68,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random random = new System.Random();
-        public static void InitState(int seed) { random = new System.Random(seed); }
+        static readonly System.Random random = new System.Random();
         public static int Range(int min, int max) { return random.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
     }
@@ -210,7 +209,6 @@ namespace UnityEngine
         internal string sceneName;
         internal SceneManagement.LoadSceneMode mode;
         public bool allowSceneActivation = true;
-        public bool isDone { get; internal set; }
     }
 }
 

@@ -20,7 +20,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) { calls.Add(call); }
-        public void RemoveAllListeners() { calls.Clear(); }
         public void Invoke() { foreach (var c in calls.ToList()) c(); }
     }
 
@@ -93,7 +92,7 @@ namespace UnityEngine.EventSystems
         public Vector2 position;
     }
 
-    public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick }
+    public enum EventTriggerType { PointerEnter, PointerExit }
 
     public class EventTrigger : MonoBehaviour, IPointerEnterHandler
     {
