@@ -100,7 +100,7 @@ namespace UnityEngine
         internal static void InitFields(Component c)
         {
             if (c.GetType().Assembly == typeof(Engine).Assembly) return;
-            for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+            for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.GetValue(c) != null || f.IsInitOnly || !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
@@ -261,7 +261,7 @@ namespace UnityEngine
 
         static void LogError(Exception e)
         {
-            Errors.Add(e.ToString());
+            lock (Errors) Errors.Add(e.ToString());
             Debug.LogError(e);
         }
 

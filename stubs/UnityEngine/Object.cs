@@ -169,6 +169,7 @@ namespace UnityEngine
             foreach (var c in source.components.Skip(1))
             {
                 var clone = (Component)Activator.CreateInstance(c.GetType(), true);
+                if (c is Behaviour b) ((Behaviour)clone).enabled = b.enabled;
                 copy.Attach(clone);
                 map[c] = clone;
                 pairs.Add(new KeyValuePair<Component, Component>(c, clone));
