@@ -408,11 +408,7 @@ public static class Scenes
     // Level 1: two things to pick up that merge into the door's handle, the door that wins.
     static void Room(Scene scene)
     {
-        var door = Pic("Door", scene.bg, true, "door");
-        door.AddComponent<CanvasGroup>();
-        var action = door.AddComponent<Door>();
-        OnEnter(door, action.EnterAction);
-        door.AddComponent<Button>().onClick.AddListener(action.ActionS2);
+        var door = Door<Door>(scene, action => action.ActionS2);
         var hero = Pic("XiaoHuang", scene.bg, true, "男主1");
         hero.AddComponent<ShowPeoPle>().peopleType = PeopleType.NanZhu;
         scene.gameObjects = new[]
@@ -422,12 +418,23 @@ public static class Scenes
         };
     }
 
-    static GameObject Pickable(string name, GameObject parent, int id)
+    // A door the pointer enters with an item, and clicks.
+    static GameObject Door<T>(Scene scene, System.Func<T, UnityAction> click) where T : BaseProp, new()
+    {
+        var door = Pic("Door", scene.bg, true, "door");
+        door.AddComponent<CanvasGroup>();
+        var action = door.AddComponent<T>();
+        OnEnter(door, action.EnterAction);
+        door.AddComponent<Button>().onClick.AddListener(click(action));
+        return door;
+    }
+
+    static GameObject Pickable(string name, GameObject parent, int id, PropType type = PropType.PICK)
     {
         var go = Pic(name, parent, true, "item" + id);
         var prop = go.AddComponent<Prop>();
         prop.id = id;
-        prop.propType = PropType.PICK;
+        prop.propType = type;
         prop.itemSprite = Assets.Sprite("item" + id);
         return go;
     }
@@ -435,16 +442,8 @@ public static class Scenes
     // Level 25: the key to pick up and use on the door, then the door; the steps follow along.
     static void TutorialRoom(Scene scene)
     {
-        var door = Pic("Door", scene.bg, true, "door");
-        door.AddComponent<CanvasGroup>();
-        var action = door.AddComponent<DoorS25>();
-        OnEnter(door, action.EnterAction);
-        door.AddComponent<Button>().onClick.AddListener(action.Action);
-        var key = Pic("Key", scene.bg, true, "item101");
-        var prop = key.AddComponent<Prop>();
-        prop.id = 101;
-        prop.propType = PropType.NOTPICK;
-        prop.itemSprite = Assets.Sprite("item101");
+        var door = Door<DoorS25>(scene, action => action.Action);
+        var key = Pickable("Key", scene.bg, 101, PropType.NOTPICK);
         key.AddComponent<Button>().onClick.AddListener(key.AddComponent<Key>().ActionS25);
         var back = Pic("XiaoHuangBack2", scene.bg, false);
         back.AddComponent<CanvasGroup>();

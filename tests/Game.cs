@@ -22,13 +22,13 @@ static class Game
     }
 
     // From the start screen into a level, with the opening and the tutorial already seen.
-    public static void EnterLevel(int level)
+    public static void EnterLevel(int level, int maxLevel = 24)
     {
         Boot(() =>
         {
             PlayerPrefs.SetInt("First", 1);
             PlayerPrefs.SetInt("QBTutorial", 1);
-            PlayerPrefs.SetInt("QBcurrentMaxLevel", 24);
+            PlayerPrefs.SetInt("QBcurrentMaxLevel", maxLevel);
         });
         Click("StartBtn");
         Click("Content" + ((level + 5) / 6) + "/level" + ((level - 1) % 6 + 1));

@@ -195,10 +195,7 @@ public class PlayTests
     [Fact]
     public void WinningShowsTheAchievementUnlocksTheNextLevelOnceAndNextLoadsIt()
     {
-        Game.Boot(() => { PlayerPrefs.SetInt("First", 1); PlayerPrefs.SetInt("QBTutorial", 1); });
-        Game.Click("StartBtn");
-        Game.Click("Content1/level1");
-        Engine.Run(2.5f);
+        Game.EnterLevel(1, 3);
         PickRopeAndStickAndMerge();
         Game.Drag("Grid1", "Door");
         Game.Click("Door");
@@ -261,10 +258,7 @@ public class PlayTests
     [Fact]
     public void SkippingAfterTheRewardVideoUnlocksAndLoadsTheNextLevel()
     {
-        Game.Boot(() => { PlayerPrefs.SetInt("First", 1); PlayerPrefs.SetInt("QBTutorial", 1); });
-        Game.Click("StartBtn");
-        Game.Click("Content1/level3");
-        Engine.Run(2.5f);
+        Game.EnterLevel(3, 3);
         Game.Click("SkipBtn");
         Engine.Run(2.5f);
         Assert.Contains(AndroidDevice.Calls, c => c.EndsWith("Show_Incentive_video()"));
