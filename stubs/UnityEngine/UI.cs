@@ -89,7 +89,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : BaseEventData
     {
         public GameObject pointerEnter;
-        public Vector2 position;
     }
 
     public enum EventTriggerType { PointerEnter, PointerExit }
@@ -133,7 +132,7 @@ namespace UnityEngine.EventSystems
         public static bool Click(GameObject go)
         {
             if (!Hit(go)) return false;
-            var data = new PointerEventData { pointerEnter = go, position = new Vector2(go.transform.position.x, go.transform.position.y) };
+            var data = new PointerEventData { pointerEnter = go };
             Input.ReleaseMouse(go.transform.position);
             bool handled = Execute<IPointerClickHandler>(go, h => h.OnPointerClick(data));
             Engine.Frame();
@@ -162,7 +161,6 @@ namespace UnityEngine.EventSystems
             if (Hit(to)) Enter(to);
             Engine.Frame();
             data.pointerEnter = Hit(to) ? to : null;
-            data.position = new Vector2(to.transform.position.x, to.transform.position.y);
             Input.ReleaseMouse(to.transform.position);
             foreach (var h in dragged.GetComponents<IEndDragHandler>()) Engine.Safe(() => h.OnEndDrag(data));
             Engine.Frame();
