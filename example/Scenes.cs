@@ -132,7 +132,7 @@ public static class Scenes
         choice.contentPrefab = ContentPrefab();
         choice.configBtn = Btn("ConfigBtn", choiceGo, null);
         choice.redPoint = Pic("RedPoint", choiceGo);
-        Btn("BackBtn", choiceGo, choice.OnBackBtn);
+        Btn("BackBtn", choiceGo, () => { choice.OnBackBtn(); start.OpenPanel(startPanelGo); });
         Btn("StartAniBtn", choiceGo, choice.OnStartAni);
         Btn("EndAniBtn", choiceGo, choice.OnEndAni);
 

@@ -178,6 +178,7 @@ public class UIGameManager : Singleton1<UIGameManager> {
             currentBg = scene.GetBg ();
             currentPosition = 1;
             currentBg.transform.localPosition = imagePosition[1];
+            OpenLefrOrRightBtn ();
         }
     }
 

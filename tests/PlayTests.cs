@@ -41,6 +41,7 @@ public class PlayTests
         Game.EnterLevel(1);
         var bg = Game.Find("Level1/Bg").transform;
         Assert.Equal(new Vector3(-1440, 0, 0), bg.localPosition);
+        Assert.True(Game.Active("LeftBtn") && !Game.Active("RightBtn"));
         Game.Click("LeftBtn");
         Engine.Run(0.3f);
         Assert.Equal(Vector3.zero, bg.localPosition);
@@ -326,6 +327,9 @@ public class PlayTests
         Engine.Run(9);
         Assert.True(Game.Active("ChoicePanel"));
         Assert.True(Game.Find("OverBtn").GetComponent<Button>().enabled);
+        Assert.False(Game.Active("OverMask"));
+        Game.Click("ChoicePanel/BackBtn");
+        Assert.True(Game.Active("StartPanel") && !Game.Active("ChoicePanel"));
         Assert.False(Game.Active("OverMask"));
     }
 }
