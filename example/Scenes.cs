@@ -2,8 +2,9 @@
  * The three scenes the game names, built in code as the engine would load them from its scene
  * files: the objects the scripts look up, with the fields the inspector would set and the buttons
  * wired to the handlers the scripts offer. Each root is built inactive, its fields set, then
- * activated. Level 1 holds one small room and level 25 the tutorial room; the other levels' rooms
- * are scene content the first commit does not have.
+ * activated. Level 1 holds one small room and level 25 the tutorial room; levels 16 and 18 hold the
+ * objects their set-up switches on. The other levels' rooms are scene content the first commit does
+ * not have.
  */
 using System.Linq;
 using System.Reflection;
@@ -402,19 +403,25 @@ public static class Scenes
         scene.bg = Pic("Bg", panel, true, "bg" + n);
         if (n == 1) Room(scene);
         if (n == 25) TutorialRoom(scene);
+        if (n == 16) scene.gameObjects = new[] { Pic("QiFei", scene.bg, false) };
+        if (n == 18) scene.gameObjects = new[] { "CloderL", "CloderR", "CloderL2" }.Select(name => Pic(name, scene.bg, false)).ToArray();
         return panel;
     }
 
-    // Level 1: two things to pick up that merge into the door's handle, the door that wins.
+    // Level 1: two things to pick up that merge into the door's handle, the door that wins; the
+    // hammer used on the door loses.
     static void Room(Scene scene)
     {
         var door = Door<Door>(scene, action => action.ActionS2);
         var hero = Pic("XiaoHuang", scene.bg, true, "男主1");
         hero.AddComponent<ShowPeoPle>().peopleType = PeopleType.NanZhu;
+        var chui = Pic("XiaoHuangChui2", scene.bg, false);
+        chui.AddComponent<CanvasGroup>();
         scene.gameObjects = new[]
         {
             door, hero, Pic("MenBa", scene.bg), Pic("MenBa2", scene.bg, false), Pic("DoorOpen", scene.bg, false), Pic("YinYing1", scene.bg),
             Pic("YinYing4", scene.bg, false), Pic("XiaoHuangBack2", scene.bg, false), Pickable("Rope", scene.bg, 124), Pickable("Stick", scene.bg, 125),
+            Pickable("Chui", scene.bg, 114), chui, Pic("XiaoHuangDian", scene.bg, false),
         };
     }
 

@@ -194,6 +194,15 @@ public class PlayTests
     }
 
     [Fact]
+    public void LevelsSixteenAndEighteenSwitchOnTheirObjects()
+    {
+        Game.EnterLevel(16);
+        Assert.True(Game.Active("QiFei"));
+        Game.EnterLevel(18);
+        Assert.True(Game.Active("CloderL") && Game.Active("CloderR") && Game.Active("CloderL2"));
+    }
+
+    [Fact]
     public void WinningShowsTheAchievementUnlocksTheNextLevelOnceAndNextLoadsIt()
     {
         Game.EnterLevel(1, 3);
@@ -221,11 +230,14 @@ public class PlayTests
     [Fact]
     public void LosingShowsTheAchievementAndResetReplaysTheLevel()
     {
-        Game.EnterLevel(3);
-        UIGameManager.Instance.GameOver("不听劝告");
-        Engine.Run(1.5f);
+        Game.EnterLevel(1);
+        Game.Click("Chui");
+        Game.Click("ItemImage");
+        Game.Drag("Grid1", "Door");
+        Engine.Run(2.1f);
+        Assert.True(Game.Active("XiaoHuangDian"));
         Assert.False(Game.Active("Failed"));
-        Engine.Run(0.6f);
+        Engine.Run(2);
         Assert.True(Game.Active("Failed"));
         Assert.Equal("achievement5", Game.Sprite("Failed/AchievementImage"));
         Assert.True(Game.Active("Failed/IsNew"));
@@ -236,7 +248,7 @@ public class PlayTests
         Game.Click("ResetBtn");
         Engine.Run(2.5f);
         Assert.NotSame(before, UIGameManager.Instance);
-        Assert.True(Game.Active("Level3"));
+        Assert.True(Game.Active("Level1/Bg/Chui"));
         Assert.False(Game.Active("Failed"));
     }
 
