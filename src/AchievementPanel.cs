@@ -14,7 +14,7 @@ public class AchievementPanel : MonoBehaviour
     private bool isContent1 = true;
     Vector3 endPosition = new Vector3(-1080,160,0);
     Vector3 startPosition = new Vector3(1080,160,0);
-    bool isClick;
+    bool isClick = true;
     public Text text;
     public AchievementTip tip;
     private int achievementId;
@@ -33,7 +33,10 @@ public class AchievementPanel : MonoBehaviour
     public void OnEnable()
     {
         AchievementManager.Instance.currentPage = 1;
+        lastBtn.SetActive(false);
+        nextBtn.SetActive(true);
         ChangeLevel();
+        ChangePage();
         AchievementNum.text = AchievementManager.Instance.achievementNum+"/"+AchievementManager.Instance.achievementNumAll;
     }
     #region 按按钮
@@ -41,6 +44,8 @@ public class AchievementPanel : MonoBehaviour
     public void OnNext()
     {   
         SoundManager.Instance.PlayEffect(SoundType.playButton);
+        if(!isClick)
+            return;
         AchievementManager.Instance.currentPage += 1;
         if( AchievementManager.Instance.currentPage>1)
         {
@@ -79,6 +84,8 @@ public class AchievementPanel : MonoBehaviour
     public void OnLast()
     {
         SoundManager.Instance.PlayEffect(SoundType.playButton);
+        if(!isClick)
+            return;
         AchievementManager.Instance.currentPage -= 1;
         if( AchievementManager.Instance.currentPage ==1)
         {

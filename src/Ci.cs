@@ -25,7 +25,6 @@ public class Ci : BaseProp
 		}
 		else if (base.gameObject.name.Equals("CIDown1"))
 		{
-			CloseObj("CIDown");
 			GetObj("CIDown").transform.DOMove(GetObj("CIEnd").transform.position, 0.5f).OnComplete(delegate
 			{
 				CloseObj("CIDown");

@@ -24,6 +24,7 @@ public class Dog : BaseProp {
         {
             return;
         }
+        UIGameManager.Instance.isGameStart = false;
         CloseObj("XiaoHuang");
         FadeOpen(GetObj("XiaoHuang2"),()=> {
             StartDelety(1f, () => {
@@ -162,7 +163,9 @@ public class Dog : BaseProp {
                                 });
                                 return;
                             }
-                            UIGameManager.Instance.leftBtn.GetComponent<Button>().onClick.AddListener(()=> {
+                            UnityEngine.Events.UnityAction scare = null;
+                            UIGameManager.Instance.leftBtn.GetComponent<Button>().onClick.AddListener(scare = ()=> {
+                                UIGameManager.Instance.leftBtn.GetComponent<Button>().onClick.RemoveListener(scare);
                                 StartDelety(0.2f, () => {
                                     CloseObj("XiaoHuang");
                                     FadeOpen(GetObj("XiaoHuang2"), () => {

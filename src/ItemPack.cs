@@ -113,11 +113,10 @@ public class ItemPack : Singleton<ItemPack>
             // Result ids sit 100 above gallery positions: result 105 loads the sprite at position
             // 5.
             prop1.itemSprite = Singleton<ItemManager>.Instance.GetSpItem(prop1.id - 100);
-            // Removes the first slot holding each input id, then adds the result through PutIn,
-            // which also records it as found and opens the pickup panel. The merge slot is emptied
-            // last.
+            // Removes the first slot holding the dragged id (the merge slot's item already left the
+            // bar), then adds the result through PutIn, which also records it as found and opens the
+            // pickup panel. The merge slot is emptied last.
             Singleton<ItemPack>.Instance.RemveItem(Singleton<UIGameManager>.Instance.currentItemGrid.GetItem().id);
-            Singleton<ItemPack>.Instance.RemveItem(mergeItem.GetProp().id);
             Singleton<ItemPack>.Instance.PutIn(prop1);
             mergeItem.TakeAway();
         }
@@ -164,8 +163,8 @@ public class ItemPack : Singleton<ItemPack>
     /// </summary>
     public bool IsContainsItem(string itemName = null, Prop prop = null)
     {
-        // A null or empty name always fails. A match empties that slot and puts prop in the first
-        // empty slot, which may be an earlier one, so this swaps items rather than only checking.
+        // A null or empty name always fails. With no prop a match is only reported; otherwise it
+        // empties that slot and puts prop in the first empty slot, which may be an earlier one.
         if (string.IsNullOrEmpty(itemName))
         {
             return false;
@@ -174,6 +173,8 @@ public class ItemPack : Singleton<ItemPack>
         {
             if (grid.GetItem() != null && grid.GetItem().name == itemName)
             {
+                if (prop == null)
+                    return true;
                 grid.TakeAway();
                 PutIn(prop);
                 return true;

@@ -17,7 +17,7 @@ public class ItemPanel : MonoBehaviour
     public GameObject nextBtn;
 
     bool isContent1 = true;
-    private bool isClick;
+    private bool isClick = true;
     /// <summary>
     /// The off-screen spots lie 1080 units either side of the centre point (0, 160), where the
     /// visible page always sits.
@@ -41,7 +41,10 @@ public class ItemPanel : MonoBehaviour
     public void OnEnable()
     {
         Singleton<ItemManager>.Instance.currentPage = 1;
+        lastBtn.SetActive(false);
+        nextBtn.SetActive(true);
         ChangeLevel();
+        ChangePage();
         // The count is current because ChangeLevel has just run ItemIcon.ChangeAchievement, whose
         // ContainsItem call reruns ItemManager.UpdateDta.
         ItemNum.text = Singleton<ItemManager>.Instance.itemNum + "/" + Singleton<ItemManager>.Instance.itemNumAll;
@@ -52,6 +55,8 @@ public class ItemPanel : MonoBehaviour
     public void OnNext()
     {
         Singleton<SoundManager>.Instance.PlayEffect(SoundType.playButton);
+        if (!isClick)
+            return;
         // Nothing here caps the page; hiding nextBtn on the last page is what stops further steps.
         Singleton<ItemManager>.Instance.currentPage++;
         if (Singleton<ItemManager>.Instance.currentPage > 1)
@@ -91,6 +96,8 @@ public class ItemPanel : MonoBehaviour
     public void OnLast()
     {
         Singleton<SoundManager>.Instance.PlayEffect(SoundType.playButton);
+        if (!isClick)
+            return;
         Singleton<ItemManager>.Instance.currentPage--;
         if (Singleton<ItemManager>.Instance.currentPage == 1)
         {

@@ -14,7 +14,7 @@ public class MergeItemGrid : ItemGrid
         {
             return;
         }
-        if (eventData.pointerEnter.gameObject != null && eventData.pointerEnter.gameObject.CompareTag("NormalItem"))
+        if (eventData.pointerEnter != null && eventData.pointerEnter.gameObject.CompareTag("NormalItem"))
         {
             Singleton<ItemPack>.Instance.PutIn(prop);
             TakeAway();

@@ -65,7 +65,7 @@ public class PeoPleManager : Singleton<PeoPleManager>
         haveId.Clear();
         for (int i = 0; i < m_PeopleDataGrounp.peoplesList.Count; i++)
         {
-            if (PlayerPrefs.HasKey(m_PeopleDataGrounp.peoplesList[i].sprite.GetInstanceID().ToString()))
+            if (PlayerPrefs.HasKey(m_PeopleDataGrounp.peoplesList[i].sprite.name))
             {
                 haveId.Add(m_PeopleDataGrounp.peoplesList[i].sprite.GetInstanceID());
             }

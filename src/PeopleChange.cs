@@ -15,6 +15,11 @@ public class PeopleChange : MonoBehaviour {
     }
     void FenZu()
     {
+        NanZhu.peoplesList.Clear();
+        NvZhu.peoplesList.Clear();
+        NanEr.peoplesList.Clear();
+        NvEr.peoplesList.Clear();
+        Npc.peoplesList.Clear();
         foreach (var item in sprites)
         {
             if (item.name.Contains("男主"))

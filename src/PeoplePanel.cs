@@ -26,7 +26,7 @@ public class PeoplePanel : MonoBehaviour
     /// <summary>
     /// Cleared when a slide starts and set again when a slide tween completes.
     /// </summary>
-    bool isClick;
+    bool isClick = true;
     public Text text;
     int ItemId;
     public Text ItemNum;
@@ -38,7 +38,7 @@ public class PeoplePanel : MonoBehaviour
 
     public void Change()
     {
-        Singleton<ItemManager>.Instance.currentPage = 1;
+        Singleton<PeoPleManager>.Instance.currentPage = 1;
         ChangeLevel();
         // Owned count over page count, for example 3/10.
         ItemNum.text = Singleton<PeoPleManager>.Instance.haveId.Count + "/" + Singleton<PeoPleManager>.Instance.maxPage;
@@ -47,6 +47,8 @@ public class PeoplePanel : MonoBehaviour
     public void OnNext()
     {
         Singleton<SoundManager>.Instance.PlayEffect(SoundType.playButton);
+        if (!isClick)
+            return;
         Singleton<PeoPleManager>.Instance.currentPage += 1;
         // The back arrow appears once past page 1, and the next arrow hides on reaching maxPage.
         if (Singleton<PeoPleManager>.Instance.currentPage > 1)
@@ -91,6 +93,8 @@ public class PeoplePanel : MonoBehaviour
     public void OnLast()
     {
         Singleton<SoundManager>.Instance.PlayEffect(SoundType.playButton);
+        if (!isClick)
+            return;
         Singleton<PeoPleManager>.Instance.currentPage -= 1;
         if (Singleton<PeoPleManager>.Instance.currentPage == 1)
         {

@@ -409,7 +409,7 @@ public class Pig : BaseProp {
             {
                 GetComponent<Image>().enabled = false;
                 OpenObj("PigYun");
-                GetObj("XiaoHuangBack3").transform.SetParent(GetObj("PigPao").transform);
+                GetObj("XiaoHuangBack3").transform.SetParent(GetObj("PigYun").transform);
                 GetObj("PigYun").transform.rotation = Quaternion.Euler(Vector3.zero);
                 GetObj("PigYun").transform.position = GetObj("PigPao").transform.position;
                 GetObj("XiaoHuangBack3").transform.DOMoveY(GetObj("XiaoHuangCry3").transform.position.y, 1).OnComplete(() => {

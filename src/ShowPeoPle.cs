@@ -5,10 +5,10 @@ public class ShowPeoPle : MonoBehaviour
     public PeopleType peopleType;
     private void OnEnable()
     {
-        if (PlayerPrefs.HasKey( GetComponent<UnityEngine.UI.Image>().sprite.GetInstanceID().ToString()))
+        if (PlayerPrefs.HasKey( GetComponent<UnityEngine.UI.Image>().sprite.name))
         {
             return;
         }
-        PlayerPrefs.SetInt(GetComponent<UnityEngine.UI.Image>().sprite.GetInstanceID().ToString(), 1);
+        PlayerPrefs.SetInt(GetComponent<UnityEngine.UI.Image>().sprite.name, 1);
     }
 }

@@ -199,6 +199,7 @@ public class Windows : BaseProp
     {
         if (!Singleton1<UIGameManager>.Instance.isGameStart)
             return;
+        Singleton1<UIGameManager>.Instance.isGameStart = false;
         CloseObj("XiaoHuang");
         OpenObj("XiaoHuangBack3");
         GetObj("WindowsRight").transform.DOMove(GetObj("WindowsRightEnd").transform.position, 0.5f).OnComplete(() =>

@@ -25,6 +25,7 @@ public class YuGou : BaseProp
         {
             return;
         }
+        UIGameManager.Instance.isGameStart = false;
         CloseObj("XiaoHuang");
         OpenObj("JiDiao");
         StartDelety(0.2f, () =>

@@ -82,15 +82,27 @@ public class GalleryTests
         Assert.True(Game.Active("AchievementTip/ShowText"));
         Assert.False(Game.Active("GetTipBtn"));
         Assert.Equal("惊喜礼物", Game.Text("TipText"));
-        for (int i = 0; i < 3; i++) Game.Click("AchievementPanel/NextBtn");
+        Game.Click("AchievementPanel/NextBtn");
+        Game.Click("AchievementPanel/NextBtn");
+        Assert.Equal("2/4", Game.Text("AchievementPanel/PageText"));
+        for (int i = 0; i < 2; i++)
+        {
+            Engine.Run(0.3f);
+            Game.Click("AchievementPanel/NextBtn");
+        }
         Assert.Equal("4/4", Game.Text("AchievementPanel/PageText"));
         Assert.False(Game.Active("AchievementPanel/NextBtn"));
         Assert.True(Game.Active("AchievementPanel/Content1/Achievement5"));
         Assert.False(Game.Active("AchievementPanel/Content1/Achievement6"));
+        Engine.Run(0.3f);
         Game.Click("AchievementPanel/LastBtn");
         Assert.Equal("3/4", Game.Text("AchievementPanel/PageText"));
         Assert.True(Game.Active("AchievementPanel/NextBtn") && Game.Active("AchievementPanel/Content1/Achievement6"));
         Assert.Equal(1, PlayerPrefs.GetInt("GetAchievementNum"));
+        Game.Click("AchievementPanel/CloseBtn");
+        Game.Click("AchievementBtn");
+        Assert.Equal("1/4", Game.Text("AchievementPanel/PageText"));
+        Assert.True(Game.Active("AchievementPanel/NextBtn") && !Game.Active("AchievementPanel/LastBtn"));
     }
 
     [Fact]
@@ -106,18 +118,27 @@ public class GalleryTests
         Assert.False(Game.Active("ItemPanel/Content1/Item2/Question"));
         Game.Click("ItemPanel/Content1/Item2");
         Assert.Equal("item102", Game.Sprite("ItemPanel/BigImage"));
-        for (int i = 0; i < 5; i++) Game.Click("ItemPanel/NextBtn");
+        for (int i = 0; i < 5; i++)
+        {
+            Game.Click("ItemPanel/NextBtn");
+            Engine.Run(0.3f);
+        }
         Assert.Equal("6/6", Game.Text("ItemPanel/PageText"));
         Assert.True(Game.Active("ItemPanel/Content1/Item1") && !Game.Active("ItemPanel/Content1/Item2"));
         Game.Click("ItemPanel/LastBtn");
         Assert.Equal("5/6", Game.Text("ItemPanel/PageText"));
         Assert.True(Game.Active("ItemPanel/NextBtn") && Game.Active("ItemPanel/Content1/Item2"));
+        Game.Click("ItemPanel/CloseBtn");
+        Game.Click("ItemBtn");
+        Assert.Equal("1/6", Game.Text("ItemPanel/PageText"));
+        Assert.True(Game.Active("ItemPanel/NextBtn") && !Game.Active("ItemPanel/LastBtn"));
     }
 
     [Fact]
     public void CharactersSeenInALevelShowWhiteInTheirGroup()
     {
         Game.EnterLevel(1);
+        Assert.True(PlayerPrefs.HasKey("男主1"));
         Game.Click("BackBtn");
         Engine.Run(0.5f);
         Game.Click("PeopleBtn");
@@ -130,11 +151,19 @@ public class GalleryTests
         Assert.False(Game.Active("PeoplePanel/NextBtn"));
         Assert.Equal(Color.black, Game.Find("PeoplePanel/Content2").GetComponent<Image>().color);
         Game.Click("PeoplePanel/LastBtn");
+        Assert.Equal("2/2", Game.Text("PeoplePanel/PageText"));
+        Engine.Run(0.3f);
+        Game.Click("PeoplePanel/LastBtn");
         Assert.Equal("1/2", Game.Text("PeoplePanel/PageText"));
         Assert.True(Game.Active("PeoplePanel/NextBtn") && !Game.Active("PeoplePanel/LastBtn"));
         Game.Click("Group5");
         Assert.Equal("0/2", Game.Text("PeopleNum"));
         Assert.Equal("NPC1", Game.Sprite("PeoplePanel/Content1"));
+        Game.Boot(() => PlayerPrefs.SetInt("女主2", 1));
+        Game.Click("StartBtn");
+        Game.Click("PeopleBtn");
+        Game.Click("Group2");
+        Assert.Equal("1/2", Game.Text("PeopleNum"));
     }
 
     [Fact]

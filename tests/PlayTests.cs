@@ -141,9 +141,17 @@ public class PlayTests
         Game.Drag("Grid2", "MergeGrid");
         Assert.Equal(115, pack.mergeItem.GetProp().id);
         Assert.Equal(101, pack.itemGrids[1].GetItem().id);
+        Game.Drag("MergeGrid", "Level1");
+        Game.NoErrors();
+        Assert.Equal(115, pack.mergeItem.GetProp().id);
         Game.Drag("MergeGrid", "Grid3");
         Assert.True(pack.mergeItem.isEmpty);
         Assert.Equal(115, pack.itemGrids[0].GetItem().id);
+        foreach (var id in new[] { 124, 124, 125 }) pack.PutIn(new Prop { id = id }, false);
+        Game.Drag("Grid4", "MergeGrid");
+        Game.Drag("Grid5", "MergeGrid");
+        Assert.Equal(new[] { 115, 101, 124, 115 }, pack.itemGrids.Take(4).Select(g => g.GetItem().id));
+        Assert.True(pack.mergeItem.isEmpty && pack.itemGrids[4].isEmpty);
     }
 
     [Fact]
@@ -191,6 +199,48 @@ public class PlayTests
         Assert.True(Game.Active("Failed"));
         Assert.Equal("achievement20", Game.Sprite("Failed/AchievementImage"));
         Assert.True(PlayerPrefs.HasKey("黑洞呀"));
+    }
+
+    [Fact]
+    public void ADogOrAWindowTappedAgainWhileItPlaysEndsTheLevelOnce()
+    {
+        Game.EnterLevel(1);
+        var dog = Room(1, "Dog", "XiaoHuang2-", "XiaoHuangCry-", "Dog2-", "Dog3-", "Key", "Key2-")[0].AddComponent<Dog>();
+        dog.Action();
+        Engine.Run(0.5f);
+        dog.Action();
+        Engine.Run(6);
+        Assert.True(Game.Active("Failed"));
+        Assert.Equal(1, AdmobInterface.instance.AdOnFial);
+        Game.EnterLevel(2);
+        var window = Room(2, "Windows", "XiaoHuang", "XiaoHuangBack3-", "WindowsRight", "WindowsRightEnd", "XiaoBai-", "XiaoHuangCry2-")[0].AddComponent<Windows>();
+        window.AcitonS10();
+        Engine.Run(0.2f);
+        window.AcitonS10();
+        Engine.Run(4);
+        Assert.True(Game.Active("Failed"));
+        Assert.Equal(1, AdmobInterface.instance.AdOnFial);
+    }
+
+    [Fact]
+    public void TheDogsTrapOnTheLeftArrowSpringsOnce()
+    {
+        Game.EnterLevel(1);
+        var made = Room(1, "Dog", "XiaoHuang2-", "XiaoHuangCry-", "Dog2-", "Dog3-", "Key", "KeyEnd", "JingLingQiu-", "JingLingQiu2-", "JingLingQiu3-", "DogRed-");
+        made[5].AddComponent<Prop>();
+        ItemPack.Instance.PutIn(new Prop { id = 133 }, false);
+        UIGameManager.Instance.currentItemGrid = ItemPack.Instance.itemGrids[0];
+        made[0].AddComponent<Dog>().PlayAction();
+        Engine.Run(9);
+        Assert.True(UIGameManager.Instance.isGameStart);
+        Game.Click("LeftBtn");
+        Engine.Run(6);
+        Assert.True(Game.Active("Failed"));
+        Game.Click("RightBtn");
+        Engine.Run(0.3f);
+        Game.Click("LeftBtn");
+        Engine.Run(0.5f);
+        Assert.False(Game.Active("XiaoHuang2"));
     }
 
     [Fact]

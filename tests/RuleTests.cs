@@ -56,6 +56,8 @@ public class RuleTests
         Assert.False(pack.IsContainsItem(""));
         Assert.True(pack.IsContainsItem("item103", Item(109)));
         Assert.Equal(new[] { 109, 102, 0, 0, 0, 0 }, Bar());
+        Assert.True(pack.IsContainsItem("item102"));
+        Assert.Equal(new[] { 109, 102, 0, 0, 0, 0 }, Bar());
         Assert.True(pack.HaveItem());
     }
 

@@ -25,6 +25,7 @@ namespace AndroidSDKUtility
             param = new AndroidJavaObject("android.widget.FrameLayout$LayoutParams", width, height);
             this.width = width;
             this.height = height;
+            this.gravity = -1;
         }
 
         public AndroidLayoutParam(int width, int height, int gravity)
@@ -51,7 +52,7 @@ namespace AndroidSDKUtility
 
         /// <summary>
         /// These cached copies match the Java fields only while every change goes through this
-        /// class. Gravity stays 0 when the two-argument constructor is used.
+        /// class. The two-argument constructor leaves gravity unspecified (-1), as the Java side does.
         /// </summary>
         private int width;
 
