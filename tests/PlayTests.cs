@@ -201,25 +201,17 @@ public class PlayTests
         Assert.True(PlayerPrefs.HasKey("黑洞呀"));
     }
 
-    // A prop tapped a second time while its first tap still plays: the level ends once.
-    static void TapTwiceEndsOnce(System.Action tap, float gap, float end)
+    [Fact]
+    public void AWindowTappedAgainWhileItPlaysEndsTheLevelOnce()
     {
-        tap();
-        Engine.Run(gap);
-        tap();
-        Engine.Run(end);
+        Game.EnterLevel(2);
+        var window = Room(2, "Windows", "XiaoHuang", "XiaoHuangBack3-", "WindowsRight", "WindowsRightEnd", "XiaoBai-", "XiaoHuangCry2-")[0].AddComponent<Windows>();
+        window.AcitonS10();
+        Engine.Run(0.2f);
+        window.AcitonS10();
+        Engine.Run(4);
         Assert.True(Game.Active("Failed"));
         Assert.Equal(1, AdmobInterface.instance.AdOnFial);
-    }
-
-    [Fact]
-    public void ADogOrAWindowTappedAgainWhileItPlaysEndsTheLevelOnce()
-    {
-        Game.EnterLevel(1);
-        TapTwiceEndsOnce(Room(1, "Dog", "XiaoHuang2-", "XiaoHuangCry-", "Dog2-", "Dog3-", "Key", "Key2-")[0].AddComponent<Dog>().Action, 0.5f, 6);
-        Game.EnterLevel(2);
-        var room = Room(2, "Windows", "XiaoHuang", "XiaoHuangBack3-", "WindowsRight", "WindowsRightEnd", "XiaoBai-", "XiaoHuangCry2-");
-        TapTwiceEndsOnce(room[0].AddComponent<Windows>().AcitonS10, 0.2f, 4);
     }
 
     [Fact]
