@@ -6,6 +6,15 @@ using Xunit;
 
 public class GalleryTests
 {
+    // Closing a gallery and opening it again shows its first page with only the next arrow.
+    static void ReopensOnPageOne(string panel, string button, string page)
+    {
+        Game.Click(panel + "/CloseBtn");
+        Game.Click(button);
+        Assert.Equal(page, Game.Text(panel + "/PageText"));
+        Assert.True(Game.Active(panel + "/NextBtn") && !Game.Active(panel + "/LastBtn"));
+    }
+
     [Fact]
     public void LevelSelectPagesLocksMarkersAndStars()
     {
@@ -99,10 +108,7 @@ public class GalleryTests
         Assert.Equal("3/4", Game.Text("AchievementPanel/PageText"));
         Assert.True(Game.Active("AchievementPanel/NextBtn") && Game.Active("AchievementPanel/Content1/Achievement6"));
         Assert.Equal(1, PlayerPrefs.GetInt("GetAchievementNum"));
-        Game.Click("AchievementPanel/CloseBtn");
-        Game.Click("AchievementBtn");
-        Assert.Equal("1/4", Game.Text("AchievementPanel/PageText"));
-        Assert.True(Game.Active("AchievementPanel/NextBtn") && !Game.Active("AchievementPanel/LastBtn"));
+        ReopensOnPageOne("AchievementPanel", "AchievementBtn", "1/4");
     }
 
     [Fact]
@@ -128,10 +134,7 @@ public class GalleryTests
         Game.Click("ItemPanel/LastBtn");
         Assert.Equal("5/6", Game.Text("ItemPanel/PageText"));
         Assert.True(Game.Active("ItemPanel/NextBtn") && Game.Active("ItemPanel/Content1/Item2"));
-        Game.Click("ItemPanel/CloseBtn");
-        Game.Click("ItemBtn");
-        Assert.Equal("1/6", Game.Text("ItemPanel/PageText"));
-        Assert.True(Game.Active("ItemPanel/NextBtn") && !Game.Active("ItemPanel/LastBtn"));
+        ReopensOnPageOne("ItemPanel", "ItemBtn", "1/6");
     }
 
     [Fact]
