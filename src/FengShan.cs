@@ -13,15 +13,15 @@ public class FengShan : BaseProp
     {
         if (GetObj("FengShanStop").activeSelf)
         {
-            Singleton1<UIGameManager>.Instance.isGameStart = false;
+            Singleton<UIGameManager>.Instance.isGameStart = false;
             CloseObj("XiaoHuang");
             OpenObj("XiaoHuangJu");
             StartDelety(1, () =>
              {
                  CloseObj("XiaoHuangJu");
                  OpenObj("XiaoHuang");
-                 Singleton1<UIGameManager>.Instance.isGameStart = true;
-                 Singleton1<ItemPack>.Instance.PutIn(GetComponent<Prop>());
+                 Singleton<UIGameManager>.Instance.isGameStart = true;
+                 Singleton<ItemPack>.Instance.PutIn(GetComponent<Prop>());
                  CloseImageRaycast(GetObj("BtnOffArea"));
                  CloseObj("FengShanStop");
                  CloseObj("Top");
@@ -32,7 +32,7 @@ public class FengShan : BaseProp
         }
         else
         {
-            Singleton1<UIGameManager>.Instance.isGameStart = false;
+            Singleton<UIGameManager>.Instance.isGameStart = false;
             CloseObj("XiaoHuang");
             OpenObj("XiaoHuangJu");
             StartDelety(0.5f, () =>

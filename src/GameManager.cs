@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 
 using System;
 
-public class GameManager : Singleton1<GameManager>
+public class GameManager : Singleton<GameManager>
 {
     
 

@@ -6,9 +6,9 @@ public class Key : BaseProp
 
     public void Action()
     {
-        if (!Singleton1<UIGameManager>.Instance.isGameStart)
+        if (!Singleton<UIGameManager>.Instance.isGameStart)
             return;
-        Singleton1<UIGameManager>.Instance.isGameStart = false;
+        Singleton<UIGameManager>.Instance.isGameStart = false;
         if (GetObj("XiaoHuang").activeSelf)
         {
             CloseObj("XiaoHuang");
@@ -42,12 +42,12 @@ public class Key : BaseProp
                         GetObj("XiaoBai").transform.DOShakeRotation(1, new Vector3(0, 0, 3), 10, 90, true).SetDelay(0.2f).OnComplete(() =>
                         {
                             CloseObj("XiaoBai");
-                            if (Singleton1<SoundManager>.Instance != null)
+                            if (Singleton<SoundManager>.Instance != null)
                             {
-                                Singleton1<SoundManager>.Instance.PlayEffect(SoundType.ChuShiSuai);
+                                Singleton<SoundManager>.Instance.PlayEffect(SoundType.ChuShiSuai);
                             }
                             OpenObj("XiaoBaiDao");
-                            Singleton1<ItemPack>.Instance.PutIn(GetComponent<Prop>());
+                            Singleton<ItemPack>.Instance.PutIn(GetComponent<Prop>());
                             CloseImage(GetObj("Key"));
                             CloseObj("DaHuang2");
                             FadeOpen(GetObj("DaHuang"), () =>
@@ -56,7 +56,7 @@ public class Key : BaseProp
                                 {
                                     CloseObj("DaHuang");
                                     OpenObj("XiaoHuang");
-                                    Singleton1<UIGameManager>.Instance.isGameStart = true;
+                                    Singleton<UIGameManager>.Instance.isGameStart = true;
                                 });
                             });
                         });
@@ -67,11 +67,11 @@ public class Key : BaseProp
     }
     public void ActionS9()
     {
-        if (!Singleton1<UIGameManager>.Instance.isGameStart)
+        if (!Singleton<UIGameManager>.Instance.isGameStart)
             return;
         if (GetObj("Black").activeSelf)
         {
-            Singleton1<UIGameManager>.Instance.isGameStart = false;
+            Singleton<UIGameManager>.Instance.isGameStart = false;
             CloseObj("XiaoHuang");
             OpenObj("XiaoHuangBack3");
             StartDelety(1, () =>
@@ -87,16 +87,16 @@ public class Key : BaseProp
         }
         else
         {
-            Singleton1<ItemPack>.Instance.PutIn(GetComponent<Prop>());
+            Singleton<ItemPack>.Instance.PutIn(GetComponent<Prop>());
             this.gameObject.SetActive(false);
         }
     }
 
     public void ActionS25()
     {
-        if (!Singleton1<UIGameManager>.Instance.isGameStart)
+        if (!Singleton<UIGameManager>.Instance.isGameStart)
             return;
-        Singleton1<ItemPack>.Instance.PutIn(GetComponent<Prop>());
+        Singleton<ItemPack>.Instance.PutIn(GetComponent<Prop>());
         this.gameObject.SetActive(false);
         Singleton<Tutorial>.Instance.Next();
     }

@@ -13,7 +13,7 @@ public class Rope : BaseProp
         if (GetObj("TiZi").activeSelf)
         {
             TakeAway();
-            Singleton1<UIGameManager>.Instance.isGameStart = false;
+            Singleton<UIGameManager>.Instance.isGameStart = false;
             CloseObj("XiaoHuang");
             OpenObj("XiaoHuangTakeXiang");
             StartDelety(1f, () =>
@@ -21,18 +21,18 @@ public class Rope : BaseProp
                 CloseImage(GetObj("Rope"));
                 CloseObj("XiaoHuangTakeXiang");
                 OpenObj("XiaoHuang");
-                Singleton1<UIGameManager>.Instance.isGameStart = true;
+                Singleton<UIGameManager>.Instance.isGameStart = true;
                 this.gameObject.SetActive(false);
             });
         }
     }
     public void Action()
     {
-        if (!Singleton1<UIGameManager>.Instance.isGameStart)
+        if (!Singleton<UIGameManager>.Instance.isGameStart)
             return;
         if (GetObj("TiZi").activeSelf)
         {
-            Singleton1<UIGameManager>.Instance.isGameStart = false;
+            Singleton<UIGameManager>.Instance.isGameStart = false;
             CloseObj("XiaoHuang");
             OpenObj("XiaoHuangTake");
             StartDelety(1, () =>
@@ -43,23 +43,23 @@ public class Rope : BaseProp
                 OpenObj("bgWindows2");
                 CloseObj("XiaoHuangTake");
                 OpenObj("XiaoHuang");
-                Singleton1<UIGameManager>.Instance.isGameStart = true;
+                Singleton<UIGameManager>.Instance.isGameStart = true;
             });
         }
     }
     public void ActionS13()
     {
-        if (!Singleton1<UIGameManager>.Instance.isGameStart)
+        if (!Singleton<UIGameManager>.Instance.isGameStart)
             return;
-        Singleton1<UIGameManager>.Instance.isGameStart = false;
+        Singleton<UIGameManager>.Instance.isGameStart = false;
         var temp = GetObj("RopeNo").transform.position;
         GetObj("RopeNo").transform.DOMove(GetObj("RopeNoEnd").transform.position, 1).OnComplete(() =>
           {
               GetObj("RopeNo").transform.DOMove(temp, 0.5f).OnComplete(() =>
                {
-                   if (Singleton1<SoundManager>.Instance != null)
+                   if (Singleton<SoundManager>.Instance != null)
                    {
-                       Singleton1<SoundManager>.Instance.PlayEffect(SoundType.ChongMaTong);
+                       Singleton<SoundManager>.Instance.PlayEffect(SoundType.ChongMaTong);
                    }
                    //水箱
                    OpenObj("Water");
@@ -100,7 +100,7 @@ public class Rope : BaseProp
                                {
                                    StartDelety(3, () =>
                                    {
-                                       Singleton1<UIGameManager>.Instance.isGameStart = true;
+                                       Singleton<UIGameManager>.Instance.isGameStart = true;
                                    });
                                }
                            }

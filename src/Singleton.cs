@@ -1,7 +1,7 @@
 /*
  * Base of the managers: keeps the first live instance of T in Instance. A later duplicate (the Init
  * scene loaded again) destroys its own GameObject; an instance destroyed with its scene counts as
- * gone, so the next scene's one takes its place. Singleton1 is the same class under its other name.
+ * gone, so the next scene's one takes its place.
  */
 using UnityEngine;
 
@@ -20,8 +20,4 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
             Destroy(gameObject);
         }
     }
-}
-
-public class Singleton1<T> : Singleton<T> where T : MonoBehaviour
-{
 }

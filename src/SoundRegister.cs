@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class SoundRegister : Singleton1<SoundRegister> {
+public class SoundRegister : Singleton<SoundRegister> {
 
     [SerializeField]
     public List<SoundData> soundList;

@@ -11,11 +11,11 @@ public class StartGame : MonoBehaviour {
     public GameObject mask;
     public AsyncOperation async;
     void Start () {
-        Singleton1<GameManager>.Instance.canvas = this.transform;
+        Singleton<GameManager>.Instance.canvas = this.transform;
         startPanel.SetActive (false);
         choicePanel.SetActive (false);
         Init ();
-        Singleton1<SoundManager>.Instance.PlayBgm (SoundType.bgm, true);
+        Singleton<SoundManager>.Instance.PlayBgm (SoundType.bgm, true);
     }
 
     void Init () {
@@ -48,12 +48,12 @@ public class StartGame : MonoBehaviour {
     }
 
     public void OpenPanel (GameObject panel) {
-        Singleton1<SoundManager>.Instance.PlayEffect (SoundType.playButton);
+        Singleton<SoundManager>.Instance.PlayEffect (SoundType.playButton);
         panel.SetActive (true);
     }
 
     public void ClosePanel (GameObject panel) {
-        Singleton1<SoundManager>.Instance.PlayEffect (SoundType.CloseWindows);
+        Singleton<SoundManager>.Instance.PlayEffect (SoundType.CloseWindows);
         panel.SetActive (false);
     }
 

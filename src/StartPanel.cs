@@ -13,23 +13,23 @@ public class StartPanel : MonoBehaviour {
 
     public void OnStartBtn () {
         AdmobInterface.instance.ShowBanner ();
-        Singleton1<SoundManager>.Instance.PlayEffect (SoundType.playButton);
+        Singleton<SoundManager>.Instance.PlayEffect (SoundType.playButton);
         choicePanel.SetActive (true);
     }
 
     public void OpenPanel () {
-        Singleton1<SoundManager>.Instance.PlayEffect (SoundType.playButton);
+        Singleton<SoundManager>.Instance.PlayEffect (SoundType.playButton);
         choicePanel.SetActive (true);
     }
 
     public void OnSoundBtn () {
         //声音开关
-        Singleton1<GameManager>.Instance.OnBgmBtn ();
+        Singleton<GameManager>.Instance.OnBgmBtn ();
         ChangeIcon ();
     }
 
     public void ChangeIcon () {
-        if (Singleton1<GameManager>.Instance.bgm == 1) {
+        if (Singleton<GameManager>.Instance.bgm == 1) {
             soundOff.SetActive (false);
         } else {
             soundOff.SetActive (true);
@@ -37,6 +37,6 @@ public class StartPanel : MonoBehaviour {
     }
 
     public void OpenLevel () {
-        Singleton1<GameManager>.Instance.currenMaxLevel = 24;
+        Singleton<GameManager>.Instance.currenMaxLevel = 24;
     }
 }

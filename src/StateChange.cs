@@ -5,7 +5,7 @@ public class StateChange : BaseProp {
     bool state;
 
     public void Change () {
-        if (!Singleton1<UIGameManager>.Instance.isGameStart) {
+        if (!Singleton<UIGameManager>.Instance.isGameStart) {
             return;
         }
         showItem1.SetActive (false);

@@ -34,11 +34,11 @@ public class TutorialPanel : MonoBehaviour {
         yield return new WaitForSeconds (0.5f);
         GetGameObject ("bg").SetActive (true);
         yield return new WaitForSeconds (1);
-        text.text = Singleton1<LocalizationManager>.Instance.GetValue ("游戏介绍");
+        text.text = Singleton<LocalizationManager>.Instance.GetValue ("游戏介绍");
         text.color = new Color (1, 1, 1, 0);
         text.gameObject.SetActive (true);
         text.DOFade (1, 1).OnComplete (() => {
-            text.text = Singleton1<LocalizationManager>.Instance.GetValue ("点击特别的物品");
+            text.text = Singleton<LocalizationManager>.Instance.GetValue ("点击特别的物品");
             GetGameObject ("Quan").SetActive (true);
         });
 
@@ -59,7 +59,7 @@ public class TutorialPanel : MonoBehaviour {
             });
 
         yield return new WaitForSeconds (3.2f);
-        text.text = Singleton1<LocalizationManager>.Instance.GetValue ("选中道具栏中道具");
+        text.text = Singleton<LocalizationManager>.Instance.GetValue ("选中道具栏中道具");
         GetGameObject ("Hand").SetActive (true);
         GetGameObject ("Hand").transform.position = GetGameObject ("position2").transform.position;
         GetGameObject ("Hand").transform.DOMove (GetGameObject ("Item").transform.position, 2, false)
@@ -68,7 +68,7 @@ public class TutorialPanel : MonoBehaviour {
                 GetGameObject ("HandItem").SetActive (true);
             });
         yield return new WaitForSeconds (3.2f);
-        text.text = Singleton1<LocalizationManager>.Instance.GetValue ("将道具拖到场景中的物品中");
+        text.text = Singleton<LocalizationManager>.Instance.GetValue ("将道具拖到场景中的物品中");
 
         GetGameObject ("Hand").transform.DOMove (GetGameObject ("beer").transform.position, 2, false)
             .OnComplete (() => {

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using DG.Tweening;
 using UnityEngine.EventSystems;
 
-public class UIGameManager : Singleton1<UIGameManager> {
+public class UIGameManager : Singleton<UIGameManager> {
     public CanvasScaler otherCanvas;
     [HideInInspector]
     public GameObject[] gameObjects;
@@ -63,10 +63,10 @@ public class UIGameManager : Singleton1<UIGameManager> {
     public Failed failed;
 
     void Start () {
-        if (Singleton1<GameManager>.Instance != null) {
+        if (Singleton<GameManager>.Instance != null) {
             //UI对象要先添加上去，不然会报空
-            Singleton1<GameManager>.Instance.canvas = this.transform;
-            Singleton1<GameManager>.Instance.text = text;
+            Singleton<GameManager>.Instance.canvas = this.transform;
+            Singleton<GameManager>.Instance.text = text;
         }
         isGameStart = true;
         currentLevel = PlayerPrefs.GetInt ("QBCurrentLevel", 1);
@@ -96,8 +96,8 @@ public class UIGameManager : Singleton1<UIGameManager> {
 
         InitCanvas ();
         Init ();
-        if (Singleton1<SoundManager>.Instance != null) {
-            Singleton1<SoundManager>.Instance.PlayBgm (SoundType.bgm, true);
+        if (Singleton<SoundManager>.Instance != null) {
+            Singleton<SoundManager>.Instance.PlayBgm (SoundType.bgm, true);
         }
         TDGAMission.OnBegin(currentLevel.ToString());
 
@@ -127,30 +127,30 @@ public class UIGameManager : Singleton1<UIGameManager> {
         if (PlayerPrefs.HasKey ("Language")) {
             if (PlayerPrefs.GetString ("Language") == "CN") {
                 if (currentLevel == 25) {
-                    levelText.text = Singleton1<LocalizationManager>.Instance.GetValue ("Tutorial");
+                    levelText.text = Singleton<LocalizationManager>.Instance.GetValue ("Tutorial");
                 } else {
                     levelText.text = "第" + currentLevel + "关";
                 }
             } else {
                 if (currentLevel == 25) {
-                    levelText.text = Singleton1<LocalizationManager>.Instance.GetValue ("Tutorial");
+                    levelText.text = Singleton<LocalizationManager>.Instance.GetValue ("Tutorial");
 
                 } else {
-                    levelText.text = Singleton1<LocalizationManager>.Instance.GetValue ("Level") + currentLevel;
+                    levelText.text = Singleton<LocalizationManager>.Instance.GetValue ("Level") + currentLevel;
                 }
             }
         } else {
             if (Application.systemLanguage == SystemLanguage.Chinese || Application.systemLanguage == SystemLanguage.ChineseSimplified) {
                 if (currentLevel == 25) {
-                    levelText.text = Singleton1<LocalizationManager>.Instance.GetValue ("Tutorial");
+                    levelText.text = Singleton<LocalizationManager>.Instance.GetValue ("Tutorial");
                 } else {
                     levelText.text = "第" + currentLevel + "关";
                 }
             } else {
                 if (currentLevel == 25) {
-                    levelText.text = Singleton1<LocalizationManager>.Instance.GetValue ("Tutorial");
+                    levelText.text = Singleton<LocalizationManager>.Instance.GetValue ("Tutorial");
                 } else {
-                    levelText.text = Singleton1<LocalizationManager>.Instance.GetValue ("Level") + currentLevel;
+                    levelText.text = Singleton<LocalizationManager>.Instance.GetValue ("Level") + currentLevel;
                 }
             }
         }
@@ -214,12 +214,12 @@ public class UIGameManager : Singleton1<UIGameManager> {
 
     IEnumerator Delety (GameObject panel) {
         yield return new WaitForSeconds (2);
-        if (Singleton1<SoundManager>.Instance != null) {
-            Singleton1<SoundManager>.Instance.bgm2.Pause();
+        if (Singleton<SoundManager>.Instance != null) {
+            Singleton<SoundManager>.Instance.bgm2.Pause();
         }
         if (panel.name == "Success") {
-            if (Singleton1<SoundManager>.Instance != null) {
-                Singleton1<SoundManager>.Instance.PlayBgm (SoundType.GameCompelter, false);
+            if (Singleton<SoundManager>.Instance != null) {
+                Singleton<SoundManager>.Instance.PlayBgm (SoundType.GameCompelter, false);
             }
 
             if (!PlayerPrefs.HasKey ("AdsAndTip") && Random.Range (1, 5) >= 4) {
@@ -228,8 +228,8 @@ public class UIGameManager : Singleton1<UIGameManager> {
                 }
             }
         } else {
-            if (Singleton1<SoundManager>.Instance != null) {
-                Singleton1<SoundManager>.Instance.PlayBgm (SoundType.GameOver, false);
+            if (Singleton<SoundManager>.Instance != null) {
+                Singleton<SoundManager>.Instance.PlayBgm (SoundType.GameOver, false);
             }
             if (!PlayerPrefs.HasKey ("AdsAndTip")) {
                 if (AdmobInterface.instance != null) {
@@ -243,8 +243,8 @@ public class UIGameManager : Singleton1<UIGameManager> {
 
     public void Next () {
         AdmobInterface.instance.HideRect ();
-        if (Singleton1<SoundManager>.Instance != null) {
-            Singleton1<SoundManager>.Instance.PlayEffect (SoundType.playButton);
+        if (Singleton<SoundManager>.Instance != null) {
+            Singleton<SoundManager>.Instance.PlayEffect (SoundType.playButton);
         }
         if (currentLevel + 1 > 24) {
             PlayerPrefs.SetInt ("isOver", 1);
@@ -265,8 +265,8 @@ public class UIGameManager : Singleton1<UIGameManager> {
             ChangeIsNew (achievemtnName1);
         }
         if (!PlayerPrefs.HasKey ("QBComplete" + currentLevel)) {
-            if (Singleton1<GameManager>.Instance != null) {
-                Singleton1<GameManager>.Instance.Next ();
+            if (Singleton<GameManager>.Instance != null) {
+                Singleton<GameManager>.Instance.Next ();
             }
             PlayerPrefs.SetInt ("QBComplete" + currentLevel, 0);
         }
@@ -288,8 +288,8 @@ public class UIGameManager : Singleton1<UIGameManager> {
 
     public void Reset () {
         AdmobInterface.instance.HideRect ();
-        if (Singleton1<SoundManager>.Instance != null) {
-            Singleton1<SoundManager>.Instance.PlayEffect (SoundType.playButton);
+        if (Singleton<SoundManager>.Instance != null) {
+            Singleton<SoundManager>.Instance.PlayEffect (SoundType.playButton);
         }
         SceneManager.LoadScene (SceneManager.GetActiveScene ().name);
     }
@@ -304,8 +304,8 @@ public class UIGameManager : Singleton1<UIGameManager> {
     }
 
     public void OnLeft () {
-        if (Singleton1<SoundManager>.Instance != null) {
-            Singleton1<SoundManager>.Instance.PlayEffect (SoundType.playButton);
+        if (Singleton<SoundManager>.Instance != null) {
+            Singleton<SoundManager>.Instance.PlayEffect (SoundType.playButton);
         }
         if (!isGameStart) {
             return;
@@ -345,8 +345,8 @@ public class UIGameManager : Singleton1<UIGameManager> {
     }
 
     public void OnRight () {
-        if (Singleton1<SoundManager>.Instance != null) {
-            Singleton1<SoundManager>.Instance.PlayEffect (SoundType.playButton);
+        if (Singleton<SoundManager>.Instance != null) {
+            Singleton<SoundManager>.Instance.PlayEffect (SoundType.playButton);
         }
         if (!isGameStart) {
             return;
@@ -369,8 +369,8 @@ public class UIGameManager : Singleton1<UIGameManager> {
     }
 
     public void OnBackBtn () {
-        if (Singleton1<SoundManager>.Instance != null) {
-            Singleton1<SoundManager>.Instance.PlayEffect (SoundType.playButton);
+        if (Singleton<SoundManager>.Instance != null) {
+            Singleton<SoundManager>.Instance.PlayEffect (SoundType.playButton);
         }
         PlayerPrefs.SetString ("OpenPanel", "ChoicePanel");
         SceneManager.LoadScene ("StartGame");
@@ -386,17 +386,17 @@ public class UIGameManager : Singleton1<UIGameManager> {
     }
 
     public void ClosePanel (GameObject panel) {
-        if (Singleton1<SoundManager>.Instance != null) {
-            Singleton1<SoundManager>.Instance.PlayEffect (SoundType.CloseWindows);
+        if (Singleton<SoundManager>.Instance != null) {
+            Singleton<SoundManager>.Instance.PlayEffect (SoundType.CloseWindows);
         }
         panel.SetActive (false);
     }
 
     public void OnShare () {
-        if (Singleton1<SoundManager>.Instance != null) {
-            Singleton1<SoundManager>.Instance.PlayEffect (SoundType.playButton);
+        if (Singleton<SoundManager>.Instance != null) {
+            Singleton<SoundManager>.Instance.PlayEffect (SoundType.playButton);
         }
-        Singleton1<GameManager>.Instance.Share ();
+        Singleton<GameManager>.Instance.Share ();
     }
 
     public void HidePlayer () {
@@ -404,7 +404,7 @@ public class UIGameManager : Singleton1<UIGameManager> {
     }
 
     public void ChangeIsNew (string name) {
-        if (!Singleton1<AchievementManager>.Instance.ContainsAchievement (name)) {
+        if (!Singleton<AchievementManager>.Instance.ContainsAchievement (name)) {
             PlayerPrefs.SetInt (name, 1);
             successIsNew.SetActive (true);
             failedIsNew.SetActive (true);
@@ -440,8 +440,8 @@ public class UIGameManager : Singleton1<UIGameManager> {
     /// 跳过
     /// </summary>
     void JumpNext () {
-        if (Singleton1<GameManager>.Instance != null) {
-            Singleton1<GameManager>.Instance.Next ();
+        if (Singleton<GameManager>.Instance != null) {
+            Singleton<GameManager>.Instance.Next ();
         }
         Next ();
     }

@@ -19,12 +19,12 @@ public class Windows : BaseProp
     }
     public void ActionS6()
     {
-        if (!Singleton1<UIGameManager>.Instance.isGameStart)
+        if (!Singleton<UIGameManager>.Instance.isGameStart)
             return;
         //与绳子互动 显示 妖怪显灵
         if (GetObj("Rope").GetComponent<CanvasGroup>().alpha > 0)
         {
-            Singleton1<UIGameManager>.Instance.isGameStart = false;
+            Singleton<UIGameManager>.Instance.isGameStart = false;
             CloseObj("XiaoHuang");
             FadeOpen("XiaoHuangYin");
             FadeOpen(GetObj("XiaoHuangYin2"), () =>
@@ -40,7 +40,7 @@ public class Windows : BaseProp
         //打开
         else if (!GetObj("bgWindows2").activeSelf)
         {
-            Singleton1<UIGameManager>.Instance.isGameStart = false;
+            Singleton<UIGameManager>.Instance.isGameStart = false;
             GetObj("WindowsRight").transform.DOMove(GetObj("WindowsRightEnd").transform.position, 1).OnComplete(() =>
              {
                  CloseObj("XiaoHuang");
@@ -59,7 +59,7 @@ public class Windows : BaseProp
         }
         else
         {
-            Singleton1<UIGameManager>.Instance.isGameStart = false;
+            Singleton<UIGameManager>.Instance.isGameStart = false;
             CloseObj("XiaoHuang");
             OpenObj("XiaoHuangBack");
             GetObj("WindowsRight").transform.DOMove(GetObj("WindowsRightEnd").transform.position, 1).OnComplete(() =>
@@ -79,7 +79,7 @@ public class Windows : BaseProp
     }
     public void ShowTiZi()
     {
-        Singleton1<UIGameManager>.Instance.isGameStart = false;
+        Singleton<UIGameManager>.Instance.isGameStart = false;
         CloseObj("XiaoHuang");
         FadeOpen(GetObj("XiaoHuangBack3"), () =>
         {
@@ -88,7 +88,7 @@ public class Windows : BaseProp
                  CloseObj("XiaoHuangBack3");
                  OpenObj("TiZi");
                  OpenObj("XiaoHuang");
-                 Singleton1<UIGameManager>.Instance.isGameStart = true;
+                 Singleton<UIGameManager>.Instance.isGameStart = true;
              });
         });
 
@@ -141,17 +141,17 @@ public class Windows : BaseProp
     }
     public void ActionS8()
     {
-        if (!Singleton1<UIGameManager>.Instance.isGameStart)
+        if (!Singleton<UIGameManager>.Instance.isGameStart)
             return;
-        Singleton1<UIGameManager>.Instance.isGameStart = false;
+        Singleton<UIGameManager>.Instance.isGameStart = false;
         if (GetObj("XiaoHuangFly").activeSelf)
         {
             CloseObj("XiaoHuangFly");
             OpenObj("XiaoHuangFlyBack");
             GetObj("XiaoHuangFlyBack").transform.DOScale(0.5f, 2);
-            if (Singleton1<SoundManager>.Instance != null)
+            if (Singleton<SoundManager>.Instance != null)
             {
-                Singleton1<SoundManager>.Instance.PlayEffect(SoundType.ZhiShengJi);
+                Singleton<SoundManager>.Instance.PlayEffect(SoundType.ZhiShengJi);
             }
             GetObj("XiaoHuangFlyBack").transform.DOMove(GetObj("XiaoHuangFlyBack2").transform.position, 2).OnComplete(() =>
             {
@@ -179,7 +179,7 @@ public class Windows : BaseProp
     }
     public void ShowChui()
     {
-        Singleton1<UIGameManager>.Instance.isGameStart = false;
+        Singleton<UIGameManager>.Instance.isGameStart = false;
         CloseObj("XiaoHuang");
         FadeOpen(GetObj("XiaoHuangChui3"), () =>
         {
@@ -189,7 +189,7 @@ public class Windows : BaseProp
                 CloseObj("WindowsArea");
                 CloseObj("XiaoHuangChui3");
                 OpenObj("XiaoHuang");
-                Singleton1<UIGameManager>.Instance.isGameStart = true;
+                Singleton<UIGameManager>.Instance.isGameStart = true;
             });
         });
     }
@@ -197,9 +197,9 @@ public class Windows : BaseProp
 
     public void AcitonS10()
     {
-        if (!Singleton1<UIGameManager>.Instance.isGameStart)
+        if (!Singleton<UIGameManager>.Instance.isGameStart)
             return;
-        Singleton1<UIGameManager>.Instance.isGameStart = false;
+        Singleton<UIGameManager>.Instance.isGameStart = false;
         CloseObj("XiaoHuang");
         OpenObj("XiaoHuangBack3");
         GetObj("WindowsRight").transform.DOMove(GetObj("WindowsRightEnd").transform.position, 0.5f).OnComplete(() =>
@@ -214,9 +214,9 @@ public class Windows : BaseProp
     }
     public void ActionS12()
     {
-        if (!Singleton1<UIGameManager>.Instance.isGameStart)
+        if (!Singleton<UIGameManager>.Instance.isGameStart)
             return;
-        Singleton1<UIGameManager>.Instance.isGameStart = false;
+        Singleton<UIGameManager>.Instance.isGameStart = false;
         CloseObj("XiaoHuang");
         FadeOpen(GetObj("XiaoHuangBack"), null);
         GetObj("WindowsRight").transform.DOMove(GetObj("WindowsRightEnd").transform.position, 0.5f).SetDelay(0.6f).OnComplete(() =>
@@ -250,16 +250,16 @@ public class Windows : BaseProp
     }
     public void ActionS20()
     {
-        if (!Singleton1<UIGameManager>.Instance.isGameStart)
+        if (!Singleton<UIGameManager>.Instance.isGameStart)
             return;
         if (GetObj("XiaoHuangFly").activeSelf)
         {
             CloseObj("XiaoHuangFly");
             OpenObj("XiaoHuangFlyBack");
             GetObj("XiaoHuangFlyBack").transform.DOScale(0.5f, 2);
-            if (Singleton1<SoundManager>.Instance != null)
+            if (Singleton<SoundManager>.Instance != null)
             {
-                Singleton1<SoundManager>.Instance.PlayEffect(SoundType.ZhiShengJi);
+                Singleton<SoundManager>.Instance.PlayEffect(SoundType.ZhiShengJi);
             }
             GetObj("XiaoHuangFlyBack").transform.DOMove(GetObj("XiaoHuangFlyBack2").transform.position, 2).OnComplete(() =>
              {
@@ -277,7 +277,7 @@ public class Windows : BaseProp
         }
         else if (GetObj("XiaoHuang").activeSelf)
         {
-            Singleton1<UIGameManager>.Instance.isGameStart = false;
+            Singleton<UIGameManager>.Instance.isGameStart = false;
             if (!GetObj("CIUp").activeSelf && !GetObj("CIDown").activeSelf)
             {
                 //成就
@@ -306,9 +306,9 @@ public class Windows : BaseProp
 
     public void ActionS21()
     {
-        if (!Singleton1<UIGameManager>.Instance.isGameStart)
+        if (!Singleton<UIGameManager>.Instance.isGameStart)
             return;
-        Singleton1<UIGameManager>.Instance.isGameStart = false;
+        Singleton<UIGameManager>.Instance.isGameStart = false;
         CloseObj("XiaoHuang");
         FadeOpen(GetObj("XiaoHuangBack"), () =>
          {
