@@ -157,7 +157,7 @@ public class GameManager : Singleton<GameManager>
 
     public void Next()
     {
-        if (currenMaxLevel < 24)
+        if (currenMaxLevel < Constant.MaxLevel)
         {
 
             currenMaxLevel++;

@@ -43,7 +43,7 @@ public class Level : MonoBehaviour
         // accepts the leading space that Replace leaves.
         level = int.Parse(gameObject.name.Replace("level", " ")) + (GetComponentInParent<Content>().contentNum - 1) * 6;
         
-        if (level > 24)
+        if (level > Constant.MaxLevel)
         {
             gameObject.SetActive(false);
         }
@@ -78,7 +78,7 @@ public class Level : MonoBehaviour
         Qiao.SetActive(false);
         {
             // Past level 24 the lock shows a question mark on an opaque black panel.
-            if (level > 24)
+            if (level > Constant.MaxLevel)
             {
                 question.SetActive(true);
                 panel.GetComponent<Image>().color = new Color(0, 0, 0, 1);

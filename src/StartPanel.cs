@@ -37,6 +37,6 @@ public class StartPanel : MonoBehaviour {
     }
 
     public void OpenLevel () {
-        Singleton<GameManager>.Instance.currenMaxLevel = 24;
+        Singleton<GameManager>.Instance.currenMaxLevel = Constant.MaxLevel;
     }
 }

@@ -246,14 +246,14 @@ public class UIGameManager : Singleton<UIGameManager> {
         if (Singleton<SoundManager>.Instance != null) {
             Singleton<SoundManager>.Instance.PlayEffect (SoundType.playButton);
         }
-        if (currentLevel + 1 > 24) {
+        if (currentLevel + 1 > Constant.MaxLevel) {
             PlayerPrefs.SetInt ("isOver", 1);
             over.SetActive (true);
             return;
         }
 
         currentLevel += 1;
-        if (24 < currentLevel) {
+        if (Constant.MaxLevel < currentLevel) {
             currentLevel = 1;
         }
         PlayerPrefs.SetInt ("QBCurrentLevel", currentLevel);
