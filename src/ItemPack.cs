@@ -41,7 +41,7 @@ public class ItemPack : Singleton<ItemPack>
         }
         // CloseTip is called by name through Invoke one second later, so it must keep that exact
         // name.
-        if (!ItemPackNnm())
+        if (!HaveEmptyGrid())
         {
             OpenTip();
             Invoke("CloseTip", 1f);
@@ -69,7 +69,7 @@ public class ItemPack : Singleton<ItemPack>
             PlayerPrefs.SetInt("Item" + prop.id, 1);
             Singleton<ItemManager>.Instance.UpdateDta();
         }
-        if (!ItemPackNnm())
+        if (!HaveEmptyGrid())
         {
             OpenTip();
             Invoke("CloseTip", 1f);
@@ -237,7 +237,7 @@ public class ItemPack : Singleton<ItemPack>
     /// <summary>
     /// 物品栏背包是否有空位
     /// </summary>
-    public bool ItemPackNnm()
+    public bool HaveEmptyGrid()
     {
         // True as soon as any slot is empty, so PutIn's search after this check finds a slot.
         foreach (var grid in itemGrids)
@@ -251,10 +251,10 @@ public class ItemPack : Singleton<ItemPack>
     public int HaveItemNum(int id)
     {
         int num = 0;
-        foreach (var gird in itemGrids)
+        foreach (var grid in itemGrids)
         {
             // Empty slots are skipped before GetItem is read.
-            if (!gird.isEmpty && gird.GetItem().id == id)
+            if (!grid.isEmpty && grid.GetItem().id == id)
             {
                 num++;
             }

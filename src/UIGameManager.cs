@@ -188,9 +188,9 @@ public class UIGameManager : Singleton<UIGameManager> {
                 PlayerPrefs.DeleteAll ();
             }
             if (currentItemGrid != null && isGameStart) {
-                float rimBroadWithMeter = Camera.main.ScreenToWorldPoint (Input.mousePosition).x;
-                float screenDeviceWithMeter = Camera.main.ScreenToWorldPoint (Input.mousePosition).y + 0.2f;
-                currentItemGrid.GetIcon ().transform.position = new Vector3 (rimBroadWithMeter, screenDeviceWithMeter);
+                float mouseX = Camera.main.ScreenToWorldPoint (Input.mousePosition).x;
+                float mouseY = Camera.main.ScreenToWorldPoint (Input.mousePosition).y + 0.2f;
+                currentItemGrid.GetIcon ().transform.position = new Vector3 (mouseX, mouseY);
             }
         }
     }
@@ -204,11 +204,11 @@ public class UIGameManager : Singleton<UIGameManager> {
         tipPanel.gameObject.SetActive (true);
     }
 
-    public void GameOver (string achievemtnName1 = null) {
-        if (!string.IsNullOrEmpty (achievemtnName1)) {
-            ChangeIsNew (achievemtnName1);
+    public void GameOver (string achievementName = null) {
+        if (!string.IsNullOrEmpty (achievementName)) {
+            ChangeIsNew (achievementName);
         }
-        failed.GetFailed (achievemtnName1);
+        failed.GetFailed (achievementName);
         StartCoroutine (Delety (FailedPanel));
     }
 
@@ -260,9 +260,9 @@ public class UIGameManager : Singleton<UIGameManager> {
         SceneManager.LoadScene (SceneManager.GetActiveScene ().name);
     }
 
-    public void GameCompelete (string achievemtnName1 = null) {
-        if (!string.IsNullOrEmpty (achievemtnName1)) {
-            ChangeIsNew (achievemtnName1);
+    public void GameCompelete (string achievementName = null) {
+        if (!string.IsNullOrEmpty (achievementName)) {
+            ChangeIsNew (achievementName);
         }
         if (!PlayerPrefs.HasKey ("QBComplete" + currentLevel)) {
             if (Singleton<GameManager>.Instance != null) {
@@ -270,7 +270,7 @@ public class UIGameManager : Singleton<UIGameManager> {
             }
             PlayerPrefs.SetInt ("QBComplete" + currentLevel, 0);
         }
-        success.GetSuccess (achievemtnName1);
+        success.GetSuccess (achievementName);
         StartCoroutine (Delety (SuccessPanel));
     }
 
