@@ -15,7 +15,7 @@ public class Ci : BaseProp
 		{
 			TakeAway();
 		}
-		if (base.gameObject.name.Equals("CIUp1"))
+		if (gameObject.name.Equals("CIUp1"))
 		{
 			GetObj("CIUp").transform.DOMove(GetObj("CIEnd").transform.position, 1f).OnComplete(delegate
 			{
@@ -23,7 +23,7 @@ public class Ci : BaseProp
 				gameObject.SetActive(false);
 			});
 		}
-		else if (base.gameObject.name.Equals("CIDown1"))
+		else if (gameObject.name.Equals("CIDown1"))
 		{
 			GetObj("CIDown").transform.DOMove(GetObj("CIEnd").transform.position, 0.5f).OnComplete(delegate
 			{

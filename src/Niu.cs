@@ -83,7 +83,7 @@ public class Niu : BaseProp
 		{
 			StartDelety(0.5f, delegate
 			{
-				GetObj("XiaoHuangBack6").transform.SetParent(base.transform);
+				GetObj("XiaoHuangBack6").transform.SetParent(transform);
 				GetObj("Niu").transform.DOMove(GetObj("NiuEnd").transform.position, 2f).OnComplete(delegate
 				{
 					StartDelety(1f, delegate
