@@ -1,4 +1,4 @@
-// Jobs 20 to 24: the 4399 ads, GDT ads, the remove-ads purchase, share and rate, Android views and
+// The 4399 ads, GDT ads, the remove-ads purchase, share and rate, Android views and
 // permissions.
 using System.Linq;
 using System.Threading;

@@ -1,4 +1,4 @@
-// Jobs 4, 5, 13, 14, 15, 28: level select, entering a level, the three galleries, asset helpers.
+// Level select, entering a level, the three galleries, asset helpers.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

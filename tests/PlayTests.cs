@@ -1,4 +1,4 @@
-// Jobs 6 to 12 and 16 to 19: playing a level, from looking around to winning, losing, hints,
+// Playing a level, from looking around to winning, losing, hints,
 // skipping, the tutorial, the opening and the ending.
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The rules the jobs rest on: recipes, the bar's slots, item use, the level cap, and the harmless
+// The rules the game rests on: recipes, the bar's slots, item use, the level cap, and the harmless
 // mistakes the code checks for itself.
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 1, 2, 3, 25, 26, 27, 29: boot, sound switches, language, messages, click ring, sounds, clearing data.
+// Boot, sound switches, language, messages, click ring, sounds, clearing data.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
