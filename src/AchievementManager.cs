@@ -86,7 +86,7 @@ public class AchievementManager : Singleton<AchievementManager>
         
         foreach (var item in haveAhieventment)
         {
-            if(item == GetAchievementName2(id))
+            if(item == GetAchievementNameById(id))
             {
                 return true;
             }
@@ -103,7 +103,7 @@ public class AchievementManager : Singleton<AchievementManager>
     {
         return _AchievementGrounp.achievementGrounps[num-1].achievementName;
     }
-    public string GetAchievementName2(int id)
+    public string GetAchievementNameById(int id)
     {
         for (int i = 0; i < _AchievementGrounp.achievementGrounps.Length; i++)
         {
