@@ -105,7 +105,6 @@ public class BaseProp : MonoBehaviour
     /// </summary>
     public virtual void PlayAction()
     {
-        bool isClose = UIGameManager.Instance.isGameStart;
     }
     /// <summary>
     /// 游戏结束

@@ -35,8 +35,7 @@ public class Success : MonoBehaviour
         }
         else //处理成就通知
         {
-            Sprite sprite = AchievementManager.Instance.GetSpAchievementByName(achievementName);
-            achievementImage.sprite = sprite;
+            achievementImage.sprite = AchievementManager.Instance.GetSpAchievementByName(achievementName);
             achievementImage.gameObject.SetActive(true);
             normalImage.gameObject.SetActive(false);
         }
