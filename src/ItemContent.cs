@@ -13,7 +13,7 @@ public class ItemContent : MonoBehaviour
     {
         foreach (var icon in achevementIcons)
         {
-            icon.ChangeAchievement();
+            icon.ChangeItem();
             if (icon.GetItemId()>
                 Singleton<ItemManager>.Instance._itemGrounp.itemGrounp.Length)
             {

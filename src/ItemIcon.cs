@@ -18,9 +18,9 @@ public class ItemIcon : MonoBehaviour
     public ItemPanel itemPanel;
     void Start()
     {
-        ChangeAchievement();
+        ChangeItem();
     }
-    public void ChangeAchievement()
+    public void ChangeItem()
     {
         if (startId == 0)
         {

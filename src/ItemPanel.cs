@@ -45,7 +45,7 @@ public class ItemPanel : MonoBehaviour
         nextBtn.SetActive(true);
         ChangeLevel();
         ChangePage();
-        // The count is current because ChangeLevel has just run ItemIcon.ChangeAchievement, whose
+        // The count is current because ChangeLevel has just run ItemIcon.ChangeItem, whose
         // ContainsItem call reruns ItemManager.UpdateDta.
         ItemNum.text = Singleton<ItemManager>.Instance.itemNum + "/" + Singleton<ItemManager>.Instance.itemNumAll;
     }

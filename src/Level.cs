@@ -62,7 +62,7 @@ public class Level : MonoBehaviour
             // The icon list is zero-based, so level 9 uses entry 8.
             image.sprite = Singleton<GameManager>.Instance._levelIconGrounp.levelIconGrounp[level - 1];
         }
-        SpawnStart();
+        SpawnStar();
     }
 
     public int GetLevel()
@@ -140,7 +140,7 @@ public class Level : MonoBehaviour
     /// fills as many stars, from the left, as achievements earned: with three listed and only the
     /// second earned, just the first star is filled.
     /// </summary>
-    void SpawnStart()
+    void SpawnStar()
     {
         if (allStar.Count >= 0)
         {

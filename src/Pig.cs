@@ -329,10 +329,10 @@ public class Pig : BaseProp {
 
     float lastPos = 0;
 
-    float GetTime(float engPos)
+    float GetTime(float endPos)
     {
-        lastPos = engPos;
-        return Mathf.Abs(engPos - UIGameManager.Instance.scene.bg.transform.localPosition.x)/2880*15;
+        lastPos = endPos;
+        return Mathf.Abs(endPos - UIGameManager.Instance.scene.bg.transform.localPosition.x)/2880*15;
     }
 
 
@@ -341,9 +341,9 @@ public class Pig : BaseProp {
         return (Mathf.Abs(Mathf.Abs(end) -Mathf.Abs(start)))/144;
     }
 
-    float MovPos(float enPos)
+    float MovPos(float endPos)
     {
-        return enPos - Mathf.Abs(lastPos - Mathf.Abs(UIGameManager.Instance.scene.bg.transform.localPosition.x));
+        return endPos - Mathf.Abs(lastPos - Mathf.Abs(UIGameManager.Instance.scene.bg.transform.localPosition.x));
     }
 
     void OnTriggerEnter2D(Collider2D collision)

@@ -15,8 +15,8 @@ public class YuGou : BaseProp
         ConstainIdOver(122, ShowPig);
         ConstainIdOver(117, ShowLiuLian);
         ConstainIdOver(119, ShowHalfLiuLian);
-        ConstainIdOver(120, ShoShowHalfLiuLianLv);
-        ConstainIdOver(118, ShoShowLiuLianLv);
+        ConstainIdOver(120, ShowHalfLiuLianLv);
+        ConstainIdOver(118, ShowLiuLianLv);
     }
 
     public void Action()
@@ -160,7 +160,7 @@ public class YuGou : BaseProp
         });
     }
 
-    private void ShoShowHalfLiuLianLv()
+    private void ShowHalfLiuLianLv()
     {
         CloseObj("XiaoHuang");
         OpenObj("XiaoHuang2");
@@ -198,7 +198,7 @@ public class YuGou : BaseProp
         });
     }
 
-    private void ShoShowLiuLianLv()
+    private void ShowLiuLianLv()
     {
         CloseObj("XiaoHuang");
         OpenObj("XiaoHuang2");
